@@ -1,0 +1,27 @@
+using UnityEngine;
+/// <summary>
+/// Shows how many of each item is owned.
+/// </summary>
+public class ItemsInfo : MonoBehaviour {
+	public EasyFontTextMesh boost;
+	public EasyFontTextMesh oil;
+	public EasyFontTextMesh emp;
+	// Use this for initialization
+	void Start () {
+	
+	}
+
+	void OnShop () {
+		// Makes the shop open on its items page.
+		Shop.showItemFirst = true;
+		ChangeScene.StartChange("Shop",1);
+	}
+
+	// Update is called once per frame
+	void Update () {
+		// Counts are read from PlayerPrefs every frame, so they stay current after a purchase.
+		boost.Text = "" + PlayerPrefs.GetInt("Boost",0);
+		oil.Text = "" + PlayerPrefs.GetInt("Oil", 0);
+		emp.Text = "" + PlayerPrefs.GetInt("Emp", 0);
+	}
+}

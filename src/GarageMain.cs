@@ -1,4 +1,3 @@
-using Better.Implementation;
 using DarkTonic.MasterAudio;
 using DG.Tweening;
 using eeGames;

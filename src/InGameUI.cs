@@ -5,7 +5,7 @@ using UnityEngine.UI;
 
 public class InGameUI : MonoBehaviour {
 	
-	public WinPanel winmenu;
+	public WinMenu winmenu;
 	
 	public Camera uicamera;
 	

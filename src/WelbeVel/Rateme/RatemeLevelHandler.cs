@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
-using WelbeVel.Common;
 using UnityEngine.Events;
-using UnityEngine.SceneManagement;
 
 namespace WelbeVel.Rateme{
 	public class RatemeLevelHandler : MonoBehaviour {

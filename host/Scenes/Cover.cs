@@ -1,0 +1,27 @@
+// The host's Cover (title) scene and the prefabs it loads: ExitGame and changer.
+using UnityEngine;
+
+public static partial class Scenes
+{
+    static void RegisterCover()
+    {
+        Engine.RegisterScene("Cover", () =>
+        {
+            GameObject root = Obj("Cover");
+            Cover cover = root.AddComponent<Cover>();
+            cover.sound = Tk2dButton<tk2dUIToggleButton>("SoundToggle", root.transform, null, null);
+            cover.music = Tk2dButton<tk2dUIToggleButton>("MusicToggle", root.transform, null, null);
+            Tk2dButton<tk2dUIItem>("SettingButton", root.transform, root, "OnSetting");
+            Tk2dButton<tk2dUIItem>("HelpButton", root.transform, root, "OnHelp");
+            Tk2dButton<tk2dUIItem>("CarButton", root.transform, root, "OnCarSelect");
+            Tk2dButton<tk2dUIItem>("QuitButton", root.transform, root, "OnQuit");
+        });
+        Engine.RegisterPrefab("ExitGame", () => Obj("ExitGame"));
+        Engine.RegisterPrefab("changer", () =>
+        {
+            GameObject go = Obj("changer");
+            go.AddComponent<ChangeScene>().image = new Texture2D(1, 1);
+            return go;
+        });
+    }
+}

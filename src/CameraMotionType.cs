@@ -1,0 +1,8 @@
+/// <summary>
+/// How SmoothFollow moves the camera.
+/// </summary>
+public enum CameraMotionType
+{
+    ThirdPersonMode,
+    AxleSingleLerpMode
+}

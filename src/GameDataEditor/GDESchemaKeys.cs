@@ -1,0 +1,7 @@
+namespace GameDataEditor
+{
+    public class GDESchemaKeys
+    {
+        public static string Shop = "Shop";
+    }
+}

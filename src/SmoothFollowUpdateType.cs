@@ -1,0 +1,9 @@
+/// <summary>
+/// Which frame step moves SmoothFollow's camera.
+/// </summary>
+public enum SmoothFollowUpdateType
+{
+    Update,
+    LateUpdate,
+    FixedUpdate
+}

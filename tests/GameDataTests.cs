@@ -1,0 +1,46 @@
+// J1: the game data through Main: records by schema and key, saved changes across a start, resets, GDECrypto.
+using System.IO;
+using System.Security.Cryptography;
+using System.Text;
+using GameDataEditor;
+using Xunit;
+
+public class GameDataTests : GameTest
+{
+    [Fact]
+    public void DataLoadsAndChangesOutliveARestartUntilReset()
+    {
+        Main main = Main.Sington();
+        Assert.True(main.GetKeysBySchema("Car").Count >= 5);
+        Assert.True(main.GetCarData("Car1").isunlcok);
+        Assert.False(main.GetCarData("Car3").isunlcok);
+        int money = main.GetUserData().money;
+
+        main.GetCarData("Car3").isunlcok = true;
+        main.SpendCash(500);
+        Restart();
+
+        main = Main.Sington();
+        Assert.True(main.GetCarData("Car3").isunlcok);
+        Assert.Equal(money - 500, main.GetUserData().money);
+
+        main.GetCarData("Car3").ResetAll();
+        main.GetUserData().ResetAll();
+        Restart();
+        Assert.False(Main.Sington().GetCarData("Car3").isunlcok);
+        Assert.Equal(money, Main.Sington().GetUserData().money);
+    }
+
+    [Fact]
+    public void CryptoDecryptsWhatItsKeyEncryptedAndGivesEmptyForOtherBytes()
+    {
+        GDECrypto crypto = new GDECrypto { Pass = "gde pass", Salt = Encoding.UTF8.GetBytes("salt1234"), IV = new byte[16] };
+        byte[] key = new Rfc2898DeriveBytes(crypto.Pass, crypto.Salt).GetBytes(32);
+        using (Aes aes = Aes.Create())
+        {
+            byte[] cipher = aes.CreateEncryptor(key, crypto.IV).TransformFinalBlock(Encoding.UTF8.GetBytes("{\"Car1\":{}}"), 0, 11);
+            Assert.Equal("{\"Car1\":{}}", crypto.Decrypt(cipher));
+        }
+        Assert.Equal("", crypto.Decrypt(new byte[] { 1, 2, 3 }));
+    }
+}

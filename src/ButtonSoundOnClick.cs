@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 
 /// <summary>
-/// Adds its own AudioSource at start; pointer presses are received but play nothing.
+/// Adds its own AudioSource at start; a pointer press plays the click.
 /// </summary>
 public class ButtonSoundOnClick : MonoBehaviour, IPointerDownHandler
 {
@@ -18,5 +18,6 @@ public class ButtonSoundOnClick : MonoBehaviour, IPointerDownHandler
 
     public void OnPointerDown(PointerEventData eventData)
     {
+        source.Play();
     }
 }

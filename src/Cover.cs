@@ -23,9 +23,11 @@ public class Cover : MonoBehaviour {
 	}
 
 	void OnSound (tk2dUIToggleButton evt) {
+		Main.Sington().isSoundOn = evt.IsOn;
 	}
 
 	void OnMusic (tk2dUIToggleButton evt) {
+		Main.Sington().isMuiscOn = evt.IsOn;
 	}
 
 	void Update() {

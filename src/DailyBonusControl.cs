@@ -241,20 +241,19 @@ public class DailyBonusControl : ZallalinComponent
     {
         int dayNumber = PlayerPrefs.GetInt(DayNumber, -1);
 
-        // The flags are written only in the animation callback, so a second tap before it fires
-        // can grant the reward again.
+        // The flags are written before the animation, so a second tap before it ends grants
+        // nothing.
+        if (nomalReward)
+        {
+            PlayerPrefs.SetInt(HasGotReward, 1);
+        }
+        if (watchAdsReward)
+        {
+            PlayerPrefs.SetInt(HasGotADsReward, 1);  
+        }
         dayList[dayNumber].ShowAnimate(() =>
         {
             dayList[dayNumber].InvokeRewardEvent(nomalReward, watchAdsReward);
-
-            if (nomalReward)
-            {
-                PlayerPrefs.SetInt(HasGotReward, 1);
-            }
-            if (watchAdsReward)
-            {
-                PlayerPrefs.SetInt(HasGotADsReward, 1);  
-            }
      
             // Stamps today so the next CheckIsNewDay can tell whether the following visit is
             // consecutive.
@@ -263,8 +262,10 @@ public class DailyBonusControl : ZallalinComponent
             FreshDayState();
 
             NotificationCenter.DefaultCenter.PostNotification(this, "FreshCheckState");
-            // Throws when nothing has subscribed, since the event is invoked without a null check.
-            OnGetReward();
+            if (OnGetReward != null)
+            {
+                OnGetReward();
+            }
         }, 0.1f);
     }
     

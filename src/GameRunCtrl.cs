@@ -28,6 +28,9 @@ public class GameRunCtrl : MonoBehaviour {
 	{
 		single = this;
 		mission = ((GameObject)Instantiate(Resources.Load("Level" + Main.Sington().GetUserData().nowlevel))).GetComponent<MissionCtrl>();
+		policeCar.carName = Main.Sington().GetUserData().nowcar;
+		// The mission is made here, so the intro's skip button is wired to it here.
+		ui.skipButton.onClick.AddListener(mission.Skip);
 		FreshControlType();
 	}
 
@@ -101,6 +104,7 @@ public class GameRunCtrl : MonoBehaviour {
 		win.iss[1] = policeCar.GetHurt() <= mission.bestHp ? 1 : 0;
 		win.iss[2] = gametime <= mission.bestTime ? 1 : 0;
 		win.rewardvalue = mission.money;
+		win.rewardtxt.Text = "" + mission.money;
 		Main.Sington().ChangeCoin(mission.money);
 		int level = Main.Sington().GetUserData().nowlevel;
 		for (int k = 0; k < 3; k++)

@@ -80,6 +80,8 @@ public class GarageMain : ZallalinComponent {
             }
            
         }
+        LeftButton.gameObject.SetActive(nowCar > 0);
+        RightButton.gameObject.SetActive(nowCar < cars.Count - 1);
 
         FreashPage();
 

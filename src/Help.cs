@@ -4,6 +4,7 @@ public class Help : MonoBehaviour {
 	public static int showHelp = 0;
 	// Use this for initialization
 	void Start () {
+		PlayerPrefs.SetInt("ShowHelp", GetShowHelpCount() + 1);
 	}
 
 	void OnBack () {

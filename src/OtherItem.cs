@@ -65,8 +65,7 @@ public class OtherItem : OneDayItem
     }
 
     /// <summary>
-    /// The callback is ignored, so with this cell DailyBonusControl never grants the reward or
-    /// writes its flags.
+    /// The callback is ignored, so with this cell DailyBonusControl never grants the reward.
     /// </summary>
     public override void ShowAnimate(Action callBack = null, float DelayCallback = 1)
     {

@@ -340,6 +340,8 @@ public class SmoothFollow : MonoBehaviour
     /// <param name="keeptime"></param>
     public void ChangeCameraByNameWithFade(string getCameraName, float ftime = 0.5f, float keeptime = 0)
     {
+        sfdsave = ReturnCamera(getCameraName);
+        FadeEffect.DoFade(ftime, gameObject, "FadeChange2", keeptime);
     }
     /// <summary>
     /// 强行通过数据覆盖摄像机数据(实现英雄的数据信息传递到摄像机本体)

@@ -33,6 +33,7 @@ public class TopBarW : Widget
         // names.
         NotificationCenter.DefaultCenter.AddObserver(this, "SetAllUnchoosed");
         NotificationCenter.DefaultCenter.AddObserver(this, "FreshRedPointSymbol");
+        NotificationCenter.DefaultCenter.AddObserver(this, "OnPanelBack");
         // Refreshes the red point whenever any daily reward is granted, so it tracks the
         // ads-reward flag live.
         DailyBonusControl.OnGetReward += FreshRedPointSymbol;
@@ -59,6 +60,11 @@ public class TopBarW : Widget
         {
             ChangeScene.StartChange("Cover", 2);
         }
+    }
+
+    void OnPanelBack()
+    {
+        OnBack();
     }
 
     void OnDestroy()

@@ -36,8 +36,9 @@ public class WeaponShow : Coins {
     {
         if(PlayerPrefs.GetInt("VIP2")==1)
         {
-            // Ending the loop keeps the "∞" text from being overwritten by the numeric refresh.
+            // Ending the loop and its pending refresh keeps the "∞" text from being overwritten.
             doUpdate = false;
+            StopAllCoroutines();
             text.text = "∞";
         }
     }

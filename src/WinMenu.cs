@@ -32,6 +32,7 @@ public class WinMenu : MonoBehaviour {
 	}
 
 	public void ShowInfo () {
+		Invoke("info1", 0.5f);
 	}
 
 	void info1 () {

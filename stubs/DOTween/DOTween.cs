@@ -135,7 +135,8 @@ namespace DG.Tweening
     {
         public static Tween DelayedCall(float delay, TweenCallback callback)
         {
-            return DOTween.Add(null, delay, () => e => { }).SetEase(Ease.Linear).OnComplete(callback);
+            // Runs on real time, so it still fires while the game's time scale is 0.
+            return DOTween.Add(null, delay, () => e => { }).SetEase(Ease.Linear).SetUpdate(true).OnComplete(callback);
         }
     }
 

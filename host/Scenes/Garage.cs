@@ -1,0 +1,131 @@
+// The host's Garage scene (garage, top bar, widget canvas) and the prefabs it loads: ShowBus/<car>, LevelSelectPanel, InfoWindows.
+using eeGames.Widget;
+using UnityEngine;
+using UnityEngine.UI;
+
+public static partial class Scenes
+{
+    static void RegisterGarage()
+    {
+        Engine.RegisterScene("Garage", () =>
+        {
+            Transform canvas = Obj("GarageCanvas").transform;
+            canvas.gameObject.AddComponent<WidgetManager>();
+            GarageMain g = Add<GarageMain>("Garage", canvas);
+            Transform t = g.transform;
+            g.busSpace = Obj("BusSpace", t).transform;
+            g.carPositions = new Transform[6];
+            for (int i = 0; i < 6; i++)
+            {
+                Transform p = g.carPositions[i] = Obj("CarPos" + i, t).transform;
+                p.position = new Vector3(i == 5 ? 100 : (2 - i) * 3, 0, i == 2 ? 0 : 2);
+                p.eulerAngles = new Vector3(0, (i - 2) * 20, 0);
+                p.localScale = Vector3.one * (i == 2 ? 1.2f : 0.8f);
+            }
+            Transform info = GarageTween("CarInfo", t, true);
+            g.speedLevel = Add<Image>("SpeedBar", info);
+            g.ARMOR = Add<Image>("ArmorBar", info);
+            g.HP = Add<Image>("HpBar", info);
+            g.CarInfoButton = Obj("CarInfoButton", info);
+            Transform carLock = GarageTween("CarLock", t, false);
+            g.carNeedMoney = Label("CarPrice", carLock);
+            g.carNeedUSD = Label("CarUsd", carLock);
+            g.CashBuyCarButton = UIButton("CarCashBuy", carLock);
+            g.UsdBuyButton = UIButton("CarUsdBuy", carLock);
+            g.setBuyWay = carLock.gameObject.AddComponent<SetBuyWay>();
+            g.setBuyWay.cashBuyButton = g.CashBuyCarButton.gameObject;
+            g.setBuyWay.realMoneyBuyButton = g.UsdBuyButton.gameObject;
+            g.setBuyWay.watchADButton = UIButton("CarAdUnlock", carLock, g, "WatchAdsUnLockCar").gameObject;
+            Transform banner = GarageTween("UpgradeBanner", t, true);
+            Transform mask = GarageTween("UpgradeButtonMask", banner, true);
+            g.upDateNeedMoney = Label("UpgradePrice", mask);
+            g.CashUpgatdeButton = UIButton("UpgradeButton", mask);
+            UIButton("AdUpgradeButton", GarageTween("UpgradeBanner2", banner, true), g, "OnFullUpdate");
+            g.LeftButton = UIButton("LeftButton", t);
+            g.RightButton = UIButton("RightButton", t);
+            UIButton("PlayButton", t, g, "Play");
+
+            TopBarW top = Add<TopBarW>("TopBar", canvas);
+            top.dailyButton = GarageStateButton("TopDaily", top.transform);
+            top.settingButton = GarageStateButton("TopSetting", top.transform);
+            top.cashButton = UIButton("TopCash", top.transform);
+            top.OilButton = UIButton("TopOil", top.transform);
+            top.boostButton = UIButton("TopBoost", top.transform);
+            top.EMPButton = UIButton("TopEMP", top.transform);
+            UIButton("TopBack", top.transform, top, "OnBack");
+        });
+        for (int i = 1; i <= 6; i++)
+        {
+            string name = "Bus" + i;
+            Engine.RegisterPrefab("ShowBus/" + name, () =>
+            {
+                CarSelectButton car = Add<CarSelectButton>(name);
+                car.carModel = Obj(name + "Model", car.transform);
+                car.carModel.AddComponent<Renderer>();
+                car.carlights = new[] { Add<LensFlare>(name + "Light", car.carModel.transform) };
+                return car.gameObject;
+            });
+        }
+        Engine.RegisterPrefab("LevelSelectPanel", () =>
+        {
+            GameObject panel = Obj("LevelSelectPanel");
+            panel.AddComponent<Widget>();
+            for (int n = 1; n <= 3; n++)
+            {
+                string name = "LevelIcon" + n;
+                Button b = UIButton(name, panel.transform);
+                LevelIcon icon = b.gameObject.AddComponent<LevelIcon>();
+                b.onClick.AddPersistentListener(icon, "OnClick");
+                icon.level = n;
+                icon.levelText1 = Label(name + "Text1", b.transform);
+                icon.levelText2 = Label(name + "Text2", b.transform);
+                icon.levelText3 = Label(name + "Text3", b.transform);
+                icon.lockimage = Add<Image>(name + "Lock", b.transform).gameObject;
+                icon.Unlock = Add<Image>(name + "Open", b.transform).gameObject;
+                icon.choosedObj = Add<Image>(name + "Chosen", b.transform).gameObject;
+                icon.starImage = Obj(name + "Stars", b.transform);
+                icon.starImages = new Image[3];
+                for (int k = 0; k < 3; k++)
+                {
+                    icon.starImages[k] = Add<Image>(name + "Star" + (k + 1), icon.starImage.transform);
+                }
+                if (n == 3)
+                {
+                    icon.SetLock();
+                }
+                else
+                {
+                    icon.SetUnLock();
+                }
+            }
+            return panel;
+        });
+        Engine.RegisterPrefab("InfoWindows", () =>
+        {
+            InfoWindowsCtrl w = Add<InfoWindowsCtrl>("InfoWindows");
+            w.infoText = Label("InfoText", w.transform);
+            w.yesButton = UIButton("InfoYes", w.transform);
+            w.noButton = UIButton("InfoNo", w.transform);
+            return w.gameObject;
+        });
+    }
+
+    // A UITween group named name, shown or hidden (scale zero) at the start.
+    static Transform GarageTween(string name, Transform parent, bool shown)
+    {
+        UITween tween = Add<UITween>(name, parent);
+        tween.tweenName = name;
+        tween.transform.localScale = shown ? Vector3.one : Vector3.zero;
+        return tween.transform;
+    }
+
+    // A ThreeStateButton with its Button, Image, red point and selected image.
+    static ThreeStateButton GarageStateButton(string name, Transform parent)
+    {
+        ThreeStateButton b = UIButton(name, parent).gameObject.AddComponent<ThreeStateButton>();
+        b._button = b.GetComponent<Button>();
+        b.redPoint = Add<Image>(name + "RedPoint", b.transform);
+        b.selectedObj = Add<Image>(name + "Selected", b.transform).gameObject;
+        return b;
+    }
+}

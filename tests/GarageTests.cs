@@ -1,0 +1,233 @@
+// J11 garage, J12 level select panel, J13 top bar: through the Garage scene, its widgets and dialogs.
+using eeGames.Widget;
+using GameDataEditor;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class GarageTests : GameTest
+{
+    static GarageMain Garage()
+    {
+        return Find("Garage").GetComponent<GarageMain>();
+    }
+
+    static bool Active(string name)
+    {
+        return Find(name).activeInHierarchy;
+    }
+
+    static float Scale(string name)
+    {
+        return Find(name).transform.localScale.x;
+    }
+
+    static int Money()
+    {
+        return Main.Sington().GetUserData().money;
+    }
+
+    static Material Look(int car)
+    {
+        return Garage().carsState[car].carModel.renderer.material;
+    }
+
+    static void ShowCar(int car)
+    {
+        while (Garage().nowCar < car)
+        {
+            Do("click RightButton");
+        }
+        Do("wait 1");
+    }
+
+    [Fact]
+    public void GarageBrowsesAllCarsFromTheSavedOneAndPlaySavesItForLevelSelect()
+    {
+        Load("Garage");
+        Assert.Equal(0, Garage().nowCar);
+        Assert.False(Active("LeftButton"));
+        Assert.Equal(Color.white, Look(0).GetColor("_Color"));
+        ShowCar(2);
+        Assert.Equal(Color.black, Look(2).GetColor("_Color"));
+        Assert.Equal(0.5f, Look(2).GetFloat("_white"));
+        Assert.Equal("3000", Find("CarPrice").GetComponent<Text>().text);
+        Assert.Equal("$1.99", Find("CarUsd").GetComponent<Text>().text);
+        ShowCar(5);
+        Assert.False(Active("RightButton"));
+        Assert.True(Active("LeftButton"));
+        Assert.Equal(Find("CarPos2").transform.position, Find("Bus6(Clone)").transform.position);
+        Assert.Equal(Find("CarPos4").transform.position, Find("Bus4(Clone)").transform.position);
+        Assert.False(Active("Bus3(Clone)"));
+        Assert.Equal(Find("CarPos5").transform.position, Find("Bus1(Clone)").transform.position);
+
+        Do("click PlayButton");
+        Assert.Equal("Car6", Main.Sington().GetUserData().nowcar);
+        Assert.True(WidgetManager.Instance.GetWidget(WidgetName.LevelSelectPanel));
+
+        Restart();
+        Load("Garage");
+        Assert.Equal(5, Garage().nowCar);
+        Assert.False(Active("RightButton"));
+        Do("click LeftButton");
+        Do("click LeftButton");
+        Do("wait 1");
+        Assert.Equal(Find("CarPos2").transform.position, Find("Bus4(Clone)").transform.position);
+        Assert.Equal(Find("CarPos0").transform.position, Find("Bus6(Clone)").transform.position);
+    }
+
+    [Fact]
+    public void LockedCarsOfferTheirBuyWaysAndCoinsBuyOnlyAfterYesWithEnoughMoney()
+    {
+        Load("Garage");
+        ShowCar(1);
+        Assert.True(Active("CarAdUnlock"));
+        Assert.False(Active("CarCashBuy") || Active("CarUsdBuy"));
+        Assert.Equal(1f, Scale("CarLock"));
+        Assert.Equal(0f, Scale("UpgradeBanner"));
+        ShowCar(2);
+        Assert.True(Active("CarCashBuy") && Active("CarUsdBuy"));
+        Assert.False(Active("CarAdUnlock"));
+
+        Do("click CarCashBuy");
+        Do("click InfoNo");
+        Do("click CarCashBuy");
+        Assert.Equal("Do you wanna buy this vehicle?", Find("InfoText").GetComponent<Text>().text);
+        Do("click InfoYes");
+        Assert.Equal("Not enough coins!\nDo you want to buy some?", Find("InfoText").GetComponent<Text>().text);
+        Assert.False(Garage().GetNowCar().isunlcok);
+        Do("click InfoYes");
+        Assert.True(WidgetManager.Instance.GetWidget(WidgetName.ShopPanle));
+        Assert.Equal(2000, Money());
+
+        Main.Sington().ChangeCoin(2000);
+        Do("click CarCashBuy");
+        Do("click InfoYes");
+        Do("wait 1");
+        Assert.Equal(1000, Money());
+        Assert.Equal(Color.white, Look(2).GetColor("_Color"));
+        Assert.Equal(0f, Look(2).GetFloat("_white"));
+        Assert.Equal(0f, Scale("CarLock"));
+        Assert.Equal(1f, Scale("UpgradeBanner"));
+        Assert.False(GameObject.Find("InfoWindows(Clone)"));
+        Restart();
+        Assert.True(Main.Sington().GetCarData("Car3").isunlcok);
+    }
+
+    [Fact]
+    public void UpgradesSpendTheirPriceUntilLevelFiveWhichHidesTheUpgrade()
+    {
+        Load("Garage");
+        for (int level = 2; level <= 5; level++)
+        {
+            Assert.True(Active("CarInfoButton"));
+            Do("click UpgradeButton");
+            Do("click InfoYes");
+            Assert.Equal(level, Garage().GetNowCar().nowLevel);
+            Assert.Equal(0.5f + level * 0.015f, Garage().HP.fillAmount, 4);
+        }
+        Do("wait 1");
+        Assert.Equal(2000 - 4 * 300, Money());
+        Assert.Equal(0f, Scale("UpgradeButtonMask"));
+        Assert.Equal(0f, Scale("UpgradeBanner2"));
+        Assert.False(Active("CarInfoButton"));
+
+        ShowCar(5);
+        Assert.Equal(1f, Scale("UpgradeButtonMask"));
+        Do("click UpgradeButton");
+        Do("click InfoYes");
+        Do("click InfoYes");
+        Assert.Equal(1, Garage().GetNowCar().nowLevel);
+        Assert.Equal(800, Money());
+        Assert.True(WidgetManager.Instance.GetWidget(WidgetName.ShopPanle));
+    }
+
+    [Fact]
+    public void RealMoneyUnlocksOnlyWhenPaidAndVideosUnlockOrFullyUpgrade()
+    {
+        Load("Garage");
+        ShowCar(2);
+        Do("click CarUsdBuy");
+        Assert.True(Logged("[billing] car3 unpaid"));
+        Assert.False(Garage().GetNowCar().isunlcok);
+        Assert.Equal(Color.black, Look(2).GetColor("_Color"));
+
+        ZallalinSDK.Instance().testPaid = true;
+        Do("click CarUsdBuy");
+        Assert.True(Garage().GetNowCar().isunlcok);
+        Assert.Equal(Color.white, Look(2).GetColor("_Color"));
+        Assert.Equal(1, Garage().GetNowCar().nowLevel);
+        Do("click CarUsdBuy");
+        Assert.Equal(5, Garage().GetNowCar().nowLevel);
+
+        ShowCar(3);
+        Do("click CarAdUnlock");
+        Assert.True(Garage().GetNowCar().isunlcok);
+        Do("click AdUpgradeButton");
+        Assert.True(Logged("[ad] video"));
+        Assert.Equal(5, Garage().GetNowCar().nowLevel);
+        Restart();
+        Assert.True(Main.Sington().GetCarData("Car4").isunlcok);
+        Assert.Equal(5, Main.Sington().GetCarData("Car4").nowLevel);
+    }
+
+    [Fact]
+    public void LevelIconChoosesOneUnlockedLevelAndIgnoresTheLockedOne()
+    {
+        Load("Garage");
+        Do("click PlayButton");
+        Do("click LevelIcon2");
+        Assert.Equal(2, Main.Sington().GetUserData().nowlevel);
+        Do("click LevelIcon1");
+        Do("click LevelIcon1");
+        Do("click LevelIcon3");
+        Assert.Equal(1, Main.Sington().GetUserData().nowlevel);
+        Assert.True(Active("LevelIcon1Chosen"));
+        Assert.False(Active("LevelIcon2Chosen") || Active("LevelIcon3Chosen"));
+        Assert.True(Find("LevelIcon1").GetComponent<LevelIcon>().isChoosed);
+        Assert.False(Find("LevelIcon2").GetComponent<LevelIcon>().isChoosed);
+        Assert.Equal("2", Find("LevelIcon2Text1").GetComponent<Text>().text);
+    }
+
+    [Fact]
+    public void TopBarTogglesPanelsOpensShopTabsAndGoesBackToCover()
+    {
+        Load("Garage");
+        Do("click TopDaily");
+        Assert.True(Active("TopDailySelected"));
+        Do("click TopSetting");
+        Assert.True(Active("TopSettingSelected"));
+        Assert.False(Active("TopDailySelected"));
+        Assert.Equal(2, WidgetManager.Instance.nowStackSize);
+        Do("click TopSetting");
+        Assert.False(GameObject.Find("SettingPanel(Clone)"));
+        Assert.False(Active("TopSettingSelected"));
+        Do("click DailyBackButton");
+        Assert.Equal(0, WidgetManager.Instance.nowStackSize);
+
+        Do("click TopCash");
+        Assert.True(Active("CashPanel"));
+        Do("click TopEMP");
+        Assert.True(Active("ItemPanel"));
+        Assert.False(Active("CashPanel"));
+        Do("click TopBack");
+        Do("click TopBack");
+        Do("wait 4");
+        Assert.Equal("Cover", Application.loadedLevelName);
+    }
+
+    [Fact]
+    public void DailyRedPointStaysLitUntilTodaysVideoRewardIsTaken()
+    {
+        Load("Garage");
+        Do("click TopDaily");
+        Do("click GetRewardButton");
+        Do("wait 1");
+        Assert.True(Active("TopDailyRedPoint"));
+        Do("click WatchAdButton");
+        Do("wait 1");
+        Assert.False(Active("TopDailyRedPoint"));
+        Load("Garage");
+        Assert.False(Active("TopDailyRedPoint"));
+    }
+}

@@ -12,9 +12,16 @@ public static class Program
         string line;
         while (!Engine.quitRequested && (line = Console.ReadLine()) != null)
         {
-            if (!Commands.Run(line))
+            try
             {
-                break;
+                if (!Commands.Run(line))
+                {
+                    break;
+                }
+            }
+            catch (Exception e)
+            {
+                Console.WriteLine(e.Message);
             }
         }
         return 0;

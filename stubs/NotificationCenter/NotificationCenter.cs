@@ -30,15 +30,6 @@ public class NotificationCenter
         }
     }
 
-    public void RemoveObserver(Component observer, string name)
-    {
-        List<Component> list;
-        if (observers.TryGetValue(name, out list))
-        {
-            list.Remove(observer);
-        }
-    }
-
     public void PostNotification(Component sender, string name)
     {
         List<Component> list;

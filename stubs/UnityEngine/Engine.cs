@@ -154,8 +154,12 @@ namespace UnityEngine
                     {
                         Wake(mb);
                     }
+                    else if (!deferred.Contains(mb))
+                    {
+                        deferred.Add(mb);
+                    }
                 }
-                else if (mb.awoken && mb._enabled && mb.go.activeInHierarchy == now)
+                else if (mb.awoken && mb._enabled && ActiveBelow(mb.go, go))
                 {
                     if (!now)
                     {
@@ -164,6 +168,19 @@ namespace UnityEngine
                     Call(mb, now ? "OnEnable" : "OnDisable", null, false);
                 }
             }
+        }
+
+        /// <summary>Whether every object from go up to (not including) top is active itself.</summary>
+        static bool ActiveBelow(GameObject go, GameObject top)
+        {
+            for (Transform t = go._transform; t.go != top; t = t.parentT)
+            {
+                if (!t.go.active)
+                {
+                    return false;
+                }
+            }
+            return true;
         }
 
         static MethodInfo Find(Type type, string name)

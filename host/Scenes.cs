@@ -1,6 +1,7 @@
 // The host's scene and prefab assembly, in code: each Scenes/*.cs file adds a Register* method.
 using System;
 using System.Reflection;
+using eeGames.Widget;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -60,5 +61,24 @@ public static partial class Scenes
         item.sendMessageTarget = target;
         item.SendMessageOnClickMethodName = message ?? "";
         return item;
+    }
+
+    /// <summary>A UITween group named name, shown or hidden (scale zero) at the start.</summary>
+    public static UITween NamedTween(string name, Transform parent, bool shown)
+    {
+        UITween tween = Add<UITween>(name, parent);
+        tween.tweenName = name;
+        tween.transform.localScale = shown ? Vector3.one : Vector3.zero;
+        return tween;
+    }
+
+    /// <summary>A ThreeStateButton with its Button, Image, red point and selected image.</summary>
+    public static ThreeStateButton StateButton(string name, Transform parent)
+    {
+        ThreeStateButton b = UIButton(name, parent).gameObject.AddComponent<ThreeStateButton>();
+        b._button = b.GetComponent<Button>();
+        b.redPoint = Add<Image>(name + "RedPoint", b.transform);
+        b.selectedObj = Add<Image>(name + "Selected", b.transform).gameObject;
+        return b;
     }
 }

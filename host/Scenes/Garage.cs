@@ -22,12 +22,12 @@ public static partial class Scenes
                 p.eulerAngles = new Vector3(0, (i - 2) * 20, 0);
                 p.localScale = Vector3.one * (i == 2 ? 1.2f : 0.8f);
             }
-            Transform info = GarageTween("CarInfo", t, true);
+            Transform info = NamedTween("CarInfo", t, true).transform;
             g.speedLevel = Add<Image>("SpeedBar", info);
             g.ARMOR = Add<Image>("ArmorBar", info);
             g.HP = Add<Image>("HpBar", info);
             g.CarInfoButton = Obj("CarInfoButton", info);
-            Transform carLock = GarageTween("CarLock", t, false);
+            Transform carLock = NamedTween("CarLock", t, false).transform;
             g.carNeedMoney = Label("CarPrice", carLock);
             g.carNeedUSD = Label("CarUsd", carLock);
             g.CashBuyCarButton = UIButton("CarCashBuy", carLock);
@@ -36,18 +36,18 @@ public static partial class Scenes
             g.setBuyWay.cashBuyButton = g.CashBuyCarButton.gameObject;
             g.setBuyWay.realMoneyBuyButton = g.UsdBuyButton.gameObject;
             g.setBuyWay.watchADButton = UIButton("CarAdUnlock", carLock, g, "WatchAdsUnLockCar").gameObject;
-            Transform banner = GarageTween("UpgradeBanner", t, true);
-            Transform mask = GarageTween("UpgradeButtonMask", banner, true);
+            Transform banner = NamedTween("UpgradeBanner", t, true).transform;
+            Transform mask = NamedTween("UpgradeButtonMask", banner, true).transform;
             g.upDateNeedMoney = Label("UpgradePrice", mask);
             g.CashUpgatdeButton = UIButton("UpgradeButton", mask);
-            UIButton("AdUpgradeButton", GarageTween("UpgradeBanner2", banner, true), g, "OnFullUpdate");
+            UIButton("AdUpgradeButton", NamedTween("UpgradeBanner2", banner, true).transform, g, "OnFullUpdate");
             g.LeftButton = UIButton("LeftButton", t);
             g.RightButton = UIButton("RightButton", t);
             UIButton("PlayButton", t, g, "Play");
 
             TopBarW top = Add<TopBarW>("TopBar", canvas);
-            top.dailyButton = GarageStateButton("TopDaily", top.transform);
-            top.settingButton = GarageStateButton("TopSetting", top.transform);
+            top.dailyButton = StateButton("TopDaily", top.transform);
+            top.settingButton = StateButton("TopSetting", top.transform);
             top.cashButton = UIButton("TopCash", top.transform);
             top.OilButton = UIButton("TopOil", top.transform);
             top.boostButton = UIButton("TopBoost", top.transform);
@@ -108,24 +108,5 @@ public static partial class Scenes
             w.noButton = UIButton("InfoNo", w.transform);
             return w.gameObject;
         });
-    }
-
-    // A UITween group named name, shown or hidden (scale zero) at the start.
-    static Transform GarageTween(string name, Transform parent, bool shown)
-    {
-        UITween tween = Add<UITween>(name, parent);
-        tween.tweenName = name;
-        tween.transform.localScale = shown ? Vector3.one : Vector3.zero;
-        return tween.transform;
-    }
-
-    // A ThreeStateButton with its Button, Image, red point and selected image.
-    static ThreeStateButton GarageStateButton(string name, Transform parent)
-    {
-        ThreeStateButton b = UIButton(name, parent).gameObject.AddComponent<ThreeStateButton>();
-        b._button = b.GetComponent<Button>();
-        b.redPoint = Add<Image>(name + "RedPoint", b.transform);
-        b.selectedObj = Add<Image>(name + "Selected", b.transform).gameObject;
-        return b;
     }
 }

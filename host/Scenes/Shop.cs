@@ -36,21 +36,12 @@ public static partial class Scenes
         Engine.RegisterScene("Shop", OldShop);
     }
 
-    static ThreeStateButton ShopTab(string name, Transform parent)
-    {
-        ThreeStateButton tab = UIButton(name, parent).gameObject.AddComponent<ThreeStateButton>();
-        tab._button = tab.GetComponent<Button>();
-        tab.redPoint = Add<Image>("RedPoint", tab.transform);
-        tab.selectedObj = Obj("SelectedImage", tab.transform);
-        return tab;
-    }
-
     static GameObject ShopPanle()
     {
         GameObject root = Obj("ShopPanle");
         ShopPanel shop = root.AddComponent<ShopPanel>();
-        shop.cashButtonClick = ShopTab("CashTab", root.transform);
-        shop.ItemButtonClick = ShopTab("ItemTab", root.transform);
+        shop.cashButtonClick = StateButton("CashTab", root.transform);
+        shop.ItemButtonClick = StateButton("ItemTab", root.transform);
         shop.cashPanel = Obj("CashPanel", root.transform);
         shop.itemPanel = Obj("ItemPanel", root.transform);
         // One button per "cash" pack of gde_data (cash1..cash4), in the data's order.
@@ -105,11 +96,9 @@ public static partial class Scenes
 
         GameObject rewards = Obj("Rewards", go.transform);
         RewardResponses responses = rewards.AddComponent<RewardResponses>();
-        responses.cashAnim = Add<UITween>("CashAnim", rewards.transform).gameObject;
-        responses.cashAnim.GetComponent<UITween>().tweenName = "CashAnim";
+        responses.cashAnim = NamedTween("CashAnim", rewards.transform, true).gameObject;
         responses.cashAnimText = Label("CashAnimText", responses.cashAnim.transform);
-        responses.MoneyImage = Add<UITween>("MoneyImage", rewards.transform).gameObject;
-        responses.MoneyImage.GetComponent<UITween>().tweenName = "MoneyImage";
+        responses.MoneyImage = NamedTween("MoneyImage", rewards.transform, true).gameObject;
         responses.FlyText = Label("FlyText", responses.MoneyImage.transform);
         responses.TargetText = Label("RewardText", rewards.transform, "+" + dayCash[0]);
         responses.TargetTotalText = Label("RewardTotal", rewards.transform, "0");
@@ -176,8 +165,7 @@ public static partial class Scenes
         Tk2dButton<tk2dUIItem>("BackButton", root.transform, root, "OnBack");
         Tk2dButton<tk2dUIItem>("CoinsTab", root.transform, root, "ShowCoins");
         Tk2dButton<tk2dUIItem>("ItemsTab", root.transform, root, "ShowItems");
-        UITween coins = Add<UITween>("Coins", root.transform);
-        coins.tweenName = "Coins";
+        UITween coins = NamedTween("Coins", root.transform, true);
         string[] packs = { "CoinPack1", "CoinPack2", "NoAdsPack" };
         float[] usd = { 0.99f, 4.99f, 2.99f };
         int[] add = { 5000, 35000, 20000 };
@@ -192,8 +180,7 @@ public static partial class Scenes
             b.key = packs[i].ToLower();
             b.removeAd = i == 2;
         }
-        UITween items = Add<UITween>("Items", root.transform);
-        items.tweenName = "Items";
+        UITween items = NamedTween("Items", root.transform, true);
         ItemsInfo info = Add<ItemsInfo>("ItemsInfo", items.transform);
         info.boost = Add<EasyFontTextMesh>("ItemsBoost", info.transform);
         info.oil = Add<EasyFontTextMesh>("ItemsOil", info.transform);
@@ -203,8 +190,7 @@ public static partial class Scenes
         SpecialOfferTime offer = UIButton("SpecialOffer", root.transform).gameObject.AddComponent<SpecialOfferTime>();
         offer.GetComponent<Button>().onClick.AddPersistentListener(offer, "OnShow");
         offer.remainTime = Label("OfferTime", offer.transform);
-        UITween panel = Add<UITween>("OfferPanel", root.transform);
-        panel.tweenName = "OfferPanel";
+        UITween panel = NamedTween("OfferPanel", root.transform, true);
         offer.special = panel.gameObject;
         offer.remainTime2 = Label("OfferTime2", panel.transform);
         UIButton("OfferCloseButton", panel.transform, offer, "OnClose");

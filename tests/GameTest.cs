@@ -2,6 +2,7 @@
 using System;
 using System.IO;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -50,5 +51,25 @@ public abstract class GameTest : IDisposable
     protected static bool Logged(string line)
     {
         return Debug.history.Contains(line);
+    }
+
+    protected static int Money
+    {
+        get { return Main.Sington().GetUserData().money; }
+    }
+
+    protected static string Text(string name)
+    {
+        return Find(name).GetComponent<Text>().text;
+    }
+
+    protected static bool Active(string name)
+    {
+        return Find(name).activeInHierarchy;
+    }
+
+    protected static float Scale(string name)
+    {
+        return Find(name).transform.localScale.x;
     }
 }

@@ -12,21 +12,6 @@ public class GarageTests : GameTest
         return Find("Garage").GetComponent<GarageMain>();
     }
 
-    static bool Active(string name)
-    {
-        return Find(name).activeInHierarchy;
-    }
-
-    static float Scale(string name)
-    {
-        return Find(name).transform.localScale.x;
-    }
-
-    static int Money()
-    {
-        return Main.Sington().GetUserData().money;
-    }
-
     static Material Look(int car)
     {
         return Garage().carsState[car].carModel.renderer.material;
@@ -51,8 +36,8 @@ public class GarageTests : GameTest
         ShowCar(2);
         Assert.Equal(Color.black, Look(2).GetColor("_Color"));
         Assert.Equal(0.5f, Look(2).GetFloat("_white"));
-        Assert.Equal("3000", Find("CarPrice").GetComponent<Text>().text);
-        Assert.Equal("$1.99", Find("CarUsd").GetComponent<Text>().text);
+        Assert.Equal("3000", Text("CarPrice"));
+        Assert.Equal("$1.99", Text("CarUsd"));
         ShowCar(5);
         Assert.False(Active("RightButton"));
         Assert.True(Active("LeftButton"));
@@ -92,19 +77,19 @@ public class GarageTests : GameTest
         Do("click CarCashBuy");
         Do("click InfoNo");
         Do("click CarCashBuy");
-        Assert.Equal("Do you wanna buy this vehicle?", Find("InfoText").GetComponent<Text>().text);
+        Assert.Equal("Do you wanna buy this vehicle?", Text("InfoText"));
         Do("click InfoYes");
-        Assert.Equal("Not enough coins!\nDo you want to buy some?", Find("InfoText").GetComponent<Text>().text);
+        Assert.Equal("Not enough coins!\nDo you want to buy some?", Text("InfoText"));
         Assert.False(Garage().GetNowCar().isunlcok);
         Do("click InfoYes");
         Assert.True(WidgetManager.Instance.GetWidget(WidgetName.ShopPanle));
-        Assert.Equal(2000, Money());
+        Assert.Equal(2000, Money);
 
         Main.Sington().ChangeCoin(2000);
         Do("click CarCashBuy");
         Do("click InfoYes");
         Do("wait 1");
-        Assert.Equal(1000, Money());
+        Assert.Equal(1000, Money);
         Assert.Equal(Color.white, Look(2).GetColor("_Color"));
         Assert.Equal(0f, Look(2).GetFloat("_white"));
         Assert.Equal(0f, Scale("CarLock"));
@@ -127,7 +112,7 @@ public class GarageTests : GameTest
             Assert.Equal(0.5f + level * 0.015f, Garage().HP.fillAmount, 4);
         }
         Do("wait 1");
-        Assert.Equal(2000 - 4 * 300, Money());
+        Assert.Equal(2000 - 4 * 300, Money);
         Assert.Equal(0f, Scale("UpgradeButtonMask"));
         Assert.Equal(0f, Scale("UpgradeBanner2"));
         Assert.False(Active("CarInfoButton"));
@@ -138,7 +123,7 @@ public class GarageTests : GameTest
         Do("click InfoYes");
         Do("click InfoYes");
         Assert.Equal(1, Garage().GetNowCar().nowLevel);
-        Assert.Equal(800, Money());
+        Assert.Equal(800, Money);
         Assert.True(WidgetManager.Instance.GetWidget(WidgetName.ShopPanle));
     }
 
@@ -186,7 +171,7 @@ public class GarageTests : GameTest
         Assert.False(Active("LevelIcon2Chosen") || Active("LevelIcon3Chosen"));
         Assert.True(Find("LevelIcon1").GetComponent<LevelIcon>().isChoosed);
         Assert.False(Find("LevelIcon2").GetComponent<LevelIcon>().isChoosed);
-        Assert.Equal("2", Find("LevelIcon2Text1").GetComponent<Text>().text);
+        Assert.Equal("2", Text("LevelIcon2Text1"));
     }
 
     [Fact]

@@ -55,7 +55,7 @@ public class InGameTests : GameTest
         Assert.Equal(new[] { 30f, 35f }, suspects.Select(s => s.car.GetComponent<SmartAICar2_3>().maxSpeed));
         for (int i = 0; i < 2; i++)
         {
-            Assert.Equal(suspects[i].RetrunInfo(), Find("CardText").GetComponent<Text>().text);
+            Assert.Equal(suspects[i].RetrunInfo(), Text("CardText"));
             Assert.Equal("People/" + suspects[i].addcar.name, Find("CardPhoto").GetComponent<tk2dSprite>().CurrentSpriteName);
             Assert.Equal(suspects[i].car.transform, run.mainCamera.target);
             Assert.Equal(Vector3.zero, Find("InGamePanel").transform.localScale);
@@ -64,9 +64,9 @@ public class InGameTests : GameTest
         Assert.Equal(Vector3.one, Find("InGamePanel").transform.localScale);
         Assert.Equal(Vector3.zero, Find("Card").transform.localScale);
         Assert.Equal(run.policeCar.transform, run.mainCamera.target);
-        Assert.Equal("0s", Find("Time").GetComponent<Text>().text);
+        Assert.Equal("0s", Text("Time"));
         Do("wait 1.05");
-        Assert.Equal("1s", Find("Time").GetComponent<Text>().text);
+        Assert.Equal("1s", Text("Time"));
         Assert.Equal(traffic.maxCars, traffic.carList.Count);
         Do("wait 1");
         Do("click OilButton(Clone)");
@@ -194,12 +194,12 @@ public class InGameTests : GameTest
     public void J22_StoppingEveryCriminalWinsRevealsResultsAndSavesProgress()
     {
         PoliceCar police = Play().policeCar;
-        int money = Main.Sington().GetUserData().money;
+        int money = Money;
         Do("collide PoliceCar Thief(Clone) 30");
         Do("wait 1.1");
         Do("collide PoliceCar Thief(Clone) 40");
         Assert.True(Find("WinPanel").activeSelf);
-        Assert.Equal(money + 1000, Main.Sington().GetUserData().money);
+        Assert.Equal(money + 1000, Money);
         Assert.Equal(new[] { 1, 1, 1, 1 }, new[] { "Level1Star1", "Level1Star2", "Level1Star3", "Level2" }.Select(k => PlayerPrefs.GetInt(k, 0)));
         Do("wait 1.1");
         Assert.Equal("ACCIDENT:            2/20", Find("Info1").GetComponent<EasyFontTextMesh>().Text);
@@ -237,10 +237,10 @@ public class InGameTests : GameTest
         Do("wait 0.1");
         Assert.True(Find("GameOverPanel").activeSelf);
         Do("wait 2");
-        string typed = Find("LoseText").GetComponent<Text>().text;
+        string typed = Text("LoseText");
         Assert.True(typed.Length > 1 && typed.Length < 24 && "Your police car crashed!".StartsWith(typed));
         Do("wait 1.5");
-        Assert.Equal("Your police car crashed!", typed = Find("LoseText").GetComponent<Text>().text);
+        Assert.Equal("Your police car crashed!", typed = Text("LoseText"));
         Near(Vector3.one, Find("LoseInfo").transform.localScale);
         Do("collide PoliceCar Thief(Clone) 100");
         Assert.False(run.iswin);

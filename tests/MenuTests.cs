@@ -48,7 +48,7 @@ public class MenuTests : GameTest
         int money = main.GetUserData().money;
         main.ChangeCoin(-30);
         Restart();
-        Assert.Equal(money - 30, Main.Sington().GetUserData().money);
+        Assert.Equal(money - 30, Money);
     }
 
     [Fact]

@@ -12,7 +12,7 @@ public class OldScenesTests : GameTest
     public void RatemeCountsNewLevelsAndShowsTheDialogAfterTheInterval()
     {
         Load("Cover");
-        Assert.Equal("Do you like Police Chase?", Find("GameNameText").GetComponent<Text>().text);
+        Assert.Equal("Do you like Police Chase?", Text("GameNameText"));
         RatemeLevelHandler h = RatemeLevelHandler.Instance;
         int calls = 0;
         h.CompleteLevel("L1", () => calls++);
@@ -151,7 +151,7 @@ public class OldScenesTests : GameTest
 
         Do("click Level3Button");
         Do("wait 0.3");
-        Assert.StartsWith("LOCKED!", Find("InfoText").GetComponent<Text>().text);
+        Assert.StartsWith("LOCKED!", Text("InfoText"));
         Assert.Equal(Vector3.one, Find("Level2ButtonOpen").transform.localScale);
         Do("click OkButton");
         Assert.False(GameObject.Find("InfoText"));

@@ -6,21 +6,6 @@ using Xunit;
 
 public class ShopTests : GameTest
 {
-    static int Money
-    {
-        get { return Main.Sington().GetUserData().money; }
-    }
-
-    static string Text(string name)
-    {
-        return Find(name).GetComponent<Text>().text;
-    }
-
-    static float Scale(string name)
-    {
-        return Find(name).transform.localScale.x;
-    }
-
     static void OpenDaily()
     {
         Load("Shop");

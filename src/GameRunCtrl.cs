@@ -1,4 +1,6 @@
 using UnityEngine;
+using GameDataEditor;
+using WelbeVel.Rateme;
 
 /// <summary>
 /// Runs one mission: loads the chosen level, keeps the game time, moves the camera, and decides win
@@ -105,14 +107,39 @@ public class GameRunCtrl : MonoBehaviour {
 		win.iss[2] = gametime <= mission.bestTime ? 1 : 0;
 		win.rewardvalue = mission.money;
 		win.rewardtxt.Text = "" + mission.money;
-		Main.Sington().ChangeCoin(mission.money);
 		int level = Main.Sington().GetUserData().nowlevel;
+		GDELevelDataData data = Main.Sington().GetNowLevelData(level);
+		win.oldStarsGrade = data.nowStars;
+		win.newStarsGrade = win.iss[0] + win.iss[1] + win.iss[2];
+		if (win.newStarsGrade > win.oldStarsGrade)
+		{
+			win.starsRewardValue = (win.newStarsGrade - win.oldStarsGrade) * data.StarReward;
+			win.starGradeCounttxt.Text = "" + (win.newStarsGrade - win.oldStarsGrade);
+			win.starGradeRatiotxt.Text = "" + data.StarReward;
+			win.starGradeTotalBonustxt.Text = "" + win.starsRewardValue;
+			data.nowStars = win.newStarsGrade;
+		}
+		Main.Sington().ChangeCoin(mission.money + (int)win.starsRewardValue);
+		data.star1 |= win.iss[0] == 1;
+		data.star2 |= win.iss[1] == 1;
+		data.star3 |= win.iss[2] == 1;
 		for (int k = 0; k < 3; k++)
 		{
 			if (win.iss[k] == 1) PlayerPrefs.SetInt("Level" + level + "Star" + (k + 1), 1);
 		}
 		PlayerPrefs.SetInt("Level" + (level + 1), 1);
+		GDELevelDataData next = Main.Sington().GetNowLevelData(level + 1);
+		if (next != null) next.isunlcok = true;
 		ui.winPanel.SetActive(true);
 		win.ShowInfo();
+		if (RatemeLevelHandler.UnSafeInstance) RatemeLevelHandler.UnSafeInstance.CompleteLevel("Level" + level);
+	}
+
+	/// <summary>
+	/// The win and lose panels' way back to the garage.
+	/// </summary>
+	public void BackToGarage()
+	{
+		leaveGameLoading.LeaveGame("Garage");
 	}
 }

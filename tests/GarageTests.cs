@@ -1,4 +1,5 @@
 // J11 garage, J12 level select panel, J13 top bar: through the Garage scene, its widgets and dialogs.
+using System.Linq;
 using eeGames.Widget;
 using GameDataEditor;
 using UnityEngine;
@@ -157,21 +158,30 @@ public class GarageTests : GameTest
     }
 
     [Fact]
-    public void LevelIconChoosesOneUnlockedLevelAndIgnoresTheLockedOne()
+    public void LevelSelectPanelLocksAndStarsFromTheRecordsShowsTheChosenLevelAndStartsIt()
     {
+        Main.Sington().GetNowLevelData(2).isunlcok = true;
+        Main.Sington().GetNowLevelData(1).nowStars = 2;
         Load("Garage");
         Do("click PlayButton");
+        Assert.False(Active("LevelIcon2Lock"));
+        Assert.True(Active("LevelIcon3Lock"));
+        Assert.Equal(new[] { true, true, false }, new[] { 1, 2, 3 }.Select(k => Active("LevelIcon1Star" + k)));
         Do("click LevelIcon2");
-        Assert.Equal(2, Main.Sington().GetUserData().nowlevel);
         Do("click LevelIcon1");
         Do("click LevelIcon1");
         Do("click LevelIcon3");
         Assert.Equal(1, Main.Sington().GetUserData().nowlevel);
         Assert.True(Active("LevelIcon1Chosen"));
         Assert.False(Active("LevelIcon2Chosen") || Active("LevelIcon3Chosen"));
-        Assert.True(Find("LevelIcon1").GetComponent<LevelIcon>().isChoosed);
-        Assert.False(Find("LevelIcon2").GetComponent<LevelIcon>().isChoosed);
         Assert.Equal("2", Text("LevelIcon2Text1"));
+        Do("wait 1");
+        Assert.Equal(new[] { "Level 1", "1000" }, new[] { Text("LetterName"), Text("LetterMoney") });
+        Assert.Equal("People/1", Find("LetterPhoto").GetComponent<tk2dSprite>().CurrentSpriteName);
+        Do("click LetterStart");
+        Do("wait 5");
+        Assert.Equal("InGame", Application.loadedLevelName);
+        Assert.NotNull(Find("Level1(Clone)"));
     }
 
     [Fact]

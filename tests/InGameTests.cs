@@ -1,5 +1,6 @@
 // J20-J23: the chase in the InGame scene (mission intro, police car, end of a mission, camera and map) and the rules they rest on.
 using System.Linq;
+using GameDataEditor;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -191,7 +192,7 @@ public class InGameTests : GameTest
     }
 
     [Fact]
-    public void J22_StoppingEveryCriminalWinsRevealsResultsAndSavesProgress()
+    public void J22_StoppingEveryCriminalWinsRevealsResultsSavesProgressPaysNewStarsAndGoesBack()
     {
         PoliceCar police = Play().policeCar;
         int money = Money;
@@ -199,8 +200,11 @@ public class InGameTests : GameTest
         Do("wait 1.1");
         Do("collide PoliceCar Thief(Clone) 40");
         Assert.True(Find("WinPanel").activeSelf);
-        Assert.Equal(money + 1000, Money);
+        Assert.Equal(money + 1000 + 300, Money);
         Assert.Equal(new[] { 1, 1, 1, 1 }, new[] { "Level1Star1", "Level1Star2", "Level1Star3", "Level2" }.Select(k => PlayerPrefs.GetInt(k, 0)));
+        GDELevelDataData level = Main.Sington().GetNowLevelData(1);
+        Assert.Equal(new object[] { 3, true, true, true, true }, new object[] { level.nowStars, level.star1, level.star2, level.star3, Main.Sington().GetNowLevelData(2).isunlcok });
+        Assert.Equal(new[] { "3", "100", "300" }, new[] { "StarCount", "StarRatio", "StarBonusTotal" }.Select(n => Find(n).GetComponent<EasyFontTextMesh>().Text));
         Do("wait 1.1");
         Assert.Equal("ACCIDENT:            2/20", Find("Info1").GetComponent<EasyFontTextMesh>().Text);
         Assert.Equal("", Find("Info2").GetComponent<EasyFontTextMesh>().Text);
@@ -208,25 +212,29 @@ public class InGameTests : GameTest
         Assert.Equal("DAMAGE:               0.49/0.70", Find("Info2").GetComponent<EasyFontTextMesh>().Text);
         Assert.Equal(Color.white, Find("Star3").GetComponent<tk2dSprite>().color);
         Near(Vector3.one, Find("Hit").transform.localScale);
-
+        Near(Vector3.one, Find("StarBonus").transform.localScale);
         police.HP = 0;
         Do("wait 1");
         Assert.False(Find("GameOverPanel").activeSelf);
-    }
+        Do("click WinBackButton");
+        Do("wait 1");
+        Assert.Equal("LeaveGameLoading", Application.loadedLevelName);
+        Do("wait 1.1");
+        Assert.Equal("Garage", Application.loadedLevelName);
 
-    [Fact]
-    public void StarsNeedFewAccidentsLittleDamageAndAShortTime()
-    {
         GameRunCtrl run = Play();
         run.mission.bestAccidant = 1;
         run.mission.bestHp = 0.5f;
         run.mission.bestTime = 2;
+        money = Money;
         Do("collide PoliceCar Thief(Clone) 30");
         Do("wait 1.1");
         Do("collide PoliceCar Thief(Clone) 40");
         Do("wait 5");
-        Assert.Equal(new[] { 0, 1, 0 }, new[] { 1, 2, 3 }.Select(k => PlayerPrefs.GetInt("Level1Star" + k, 0)));
+        Assert.Equal(money + 1000, Money);
+        Assert.Equal(3, level.nowStars);
         Assert.Equal(new[] { false, true, false }, new[] { 1, 2, 3 }.Select(k => Find("Star" + k).GetComponent<tk2dSprite>().color == Color.white));
+        Assert.Equal(Vector3.zero, Find("StarBonus").transform.localScale);
     }
 
     [Fact]
@@ -245,6 +253,9 @@ public class InGameTests : GameTest
         Do("collide PoliceCar Thief(Clone) 100");
         Assert.False(run.iswin);
         Assert.False(Find("WinPanel").activeSelf);
+        Do("click LoseBackButton");
+        Do("wait 2.1");
+        Assert.Equal("Garage", Application.loadedLevelName);
     }
 
     [Fact]

@@ -9,52 +9,46 @@ using Xunit;
 public class OldScenesTests : GameTest
 {
     [Fact]
-    public void RatemeCountsNewLevelsAndShowsTheDialogAfterTheInterval()
+    public void RatemeIsOfferedAfterThreeWonMissionsAndItsCountLimitStopsIt()
     {
         Load("Cover");
         Assert.Equal("Do you like Police Chase?", Text("GameNameText"));
+        for (int level = 1; level <= 3; level++)
+        {
+            Assert.False(Logged("[rateme] show"));
+            Main.Sington().GetUserData().nowlevel = level;
+            Load("InGame");
+            Do("wait 0.2");
+            foreach (MissionData suspect in GameRunCtrl.GetSingle().mission.missionList)
+            {
+                suspect.car.EMP();
+            }
+        }
+        Assert.True(Logged("[rateme] show"));
+        Assert.Equal(1, PlayerPrefs.GetInt("nowShowRateme"));
+        Assert.Equal("Level1,Level2,Level3", PlayerPrefs.GetString("nowLevel"));
+        RatemeHandler.Instance.Close();
+        Load("Cover");
+        Debug.history.Clear();
         RatemeLevelHandler h = RatemeLevelHandler.Instance;
         int calls = 0;
-        h.CompleteLevel("L1", () => calls++);
-        h.CompleteLevel("L1", () => calls++);
-        h.CompleteLevel("L2", () => calls++);
+        h.CompleteLevel("L4", () => calls++);
+        h.CompleteLevel("L4", () => calls++);
+        h.CompleteLevel("L5", () => calls++);
         Assert.Equal(3, calls);
         Assert.False(Logged("[rateme] show"));
-        h.CompleteLevel("L3", () => calls++);
+        h.CompleteLevel("L6", () => calls++);
         Assert.True(Logged("[rateme] show"));
         Assert.Equal(3, calls);
         RatemeHandler.Instance.Close();
         Assert.Equal(4, calls);
-        Assert.Equal("L1,L2,L3", PlayerPrefs.GetString("nowLevel"));
-    }
-
-    [Fact]
-    public void OnShowRateMeMovesTheBaselineAndTheCountLimitStopsTheDialog()
-    {
-        Load("Cover");
-        RatemeLevelHandler h = RatemeLevelHandler.Instance;
-        for (int i = 1; i <= 3; i++)
-        {
-            h.CompleteLevel("L" + i);
-        }
-        h.OnShowRateMe();
-        RatemeHandler.Instance.Close();
         Debug.history.Clear();
-        h.CompleteLevel("L4");
-        h.CompleteLevel("L5");
-        Assert.False(Logged("[rateme] show"));
-        h.CompleteLevel("L6");
-        Assert.True(Logged("[rateme] show"));
-        h.OnShowRateMe();
-        RatemeHandler.Instance.Close();
-        Debug.history.Clear();
-        bool called = false;
         for (int i = 7; i <= 9; i++)
         {
-            h.CompleteLevel("L" + i, () => called = true);
+            h.CompleteLevel("L" + i, () => calls++);
         }
         Assert.False(Logged("[rateme] show"));
-        Assert.True(called);
+        Assert.Equal(7, calls);
     }
 
     [Fact]

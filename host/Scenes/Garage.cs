@@ -68,8 +68,8 @@ public static partial class Scenes
         }
         Engine.RegisterPrefab("LevelSelectPanel", () =>
         {
-            GameObject panel = Obj("LevelSelectPanel");
-            panel.AddComponent<Widget>();
+            LevelSelectPanelW panel = Add<LevelSelectPanelW>("LevelSelectPanel");
+            panel.levelIcons = new LevelIcon[3];
             for (int n = 1; n <= 3; n++)
             {
                 string name = "LevelIcon" + n;
@@ -89,16 +89,14 @@ public static partial class Scenes
                 {
                     icon.starImages[k] = Add<Image>(name + "Star" + (k + 1), icon.starImage.transform);
                 }
-                if (n == 3)
-                {
-                    icon.SetLock();
-                }
-                else
-                {
-                    icon.SetUnLock();
-                }
+                panel.levelIcons[n - 1] = icon;
             }
-            return panel;
+            Transform letter = NamedTween("OpenLetter", panel.transform, false).transform;
+            panel.peopleName = Label("LetterName", letter);
+            panel.peoplePhoto = Add<tk2dSprite>("LetterPhoto", letter);
+            panel.moneyText = Label("LetterMoney", letter);
+            UIButton("LetterStart", letter, panel, "OnStart");
+            return panel.gameObject;
         });
         Engine.RegisterPrefab("InfoWindows", () =>
         {

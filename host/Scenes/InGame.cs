@@ -105,6 +105,10 @@ public static partial class Scenes
             win.rewardtxt = Add<EasyFontTextMesh>("RewardText", Obj("RewardPanel", win.transform).transform);
             win.hit = Obj("Hit", win.transform).transform;
             win.starBonusParent = Obj("StarBonus", win.transform).transform;
+            win.starBonusParent.localScale = Vector3.zero;
+            win.starGradeCounttxt = Add<EasyFontTextMesh>("StarCount", win.starBonusParent);
+            win.starGradeRatiotxt = Add<EasyFontTextMesh>("StarRatio", win.starBonusParent);
+            win.starGradeTotalBonustxt = Add<EasyFontTextMesh>("StarBonusTotal", win.starBonusParent);
             win.gameObject.SetActive(false);
             ui.card = Add<Card>("Card", ui.transform);
             ui.card.text = Label("CardText", ui.card.transform);
@@ -116,6 +120,8 @@ public static partial class Scenes
             run.mainCamera = follow;
             run.ui = ui;
             run.policeCar = police;
+            UIButton("WinBackButton", win.transform, run, "BackToGarage");
+            UIButton("LoseBackButton", ui.gameOverPanel.transform, run, "BackToGarage");
 
             Transform props = Obj("Props").transform;
             Rigidbody hydrant = Add<Rigidbody>("Hydrant", props);

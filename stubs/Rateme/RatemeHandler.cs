@@ -1,4 +1,5 @@
-// Stand-in for the WelbeVel rate-me dialog: SecureShowNow logs "[rateme] show"; Close (host/test) ends it and fires OnClose.
+// Stand-in for the WelbeVel rate-me dialog: one object kept across scenes; SecureShowNow logs "[rateme] show" and tells its
+// object (OnShowRateMe); Close (host/test) ends it and fires OnClose.
 using UnityEngine;
 using UnityEngine.Events;
 
@@ -34,7 +35,13 @@ namespace WelbeVel.Rateme
 
         void Awake()
         {
+            if (instance && instance != this)
+            {
+                Destroy(gameObject);
+                return;
+            }
             instance = this;
+            DontDestroyOnLoad(gameObject);
         }
 
         public bool IsDisabled()
@@ -50,6 +57,7 @@ namespace WelbeVel.Rateme
             }
             IsShowing = true;
             Debug.Log("[rateme] show");
+            SendMessage("OnShowRateMe");
         }
 
         // rated: the player rated (or chose never), so the dialog is not offered again.

@@ -19,9 +19,9 @@ public class ItemsInfo : MonoBehaviour {
 
 	// Update is called once per frame
 	void Update () {
-		// Counts are read from PlayerPrefs every frame, so they stay current after a purchase.
-		boost.Text = "" + PlayerPrefs.GetInt("Boost",0);
-		oil.Text = "" + PlayerPrefs.GetInt("Oil", 0);
-		emp.Text = "" + PlayerPrefs.GetInt("Emp", 0);
+		// Counts are read from the user data every frame, so they stay current after a purchase.
+		boost.Text = "" + Main.Sington().GetUserData().boost;
+		oil.Text = "" + Main.Sington().GetUserData().oil;
+		emp.Text = "" + Main.Sington().GetUserData().EMP;
 	}
 }

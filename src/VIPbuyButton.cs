@@ -15,10 +15,11 @@ public class VIPData
 
 }
 
-public class VIPbuyButton : MonoBehaviour
+public class VIPbuyButton : ZallalinComponent
 {
 	public VIPData[] vips;
 	public GameObject weaponMask;
+	int buyVIP;
 	public void Start ()
 	{
 		FreshState();
@@ -38,6 +39,24 @@ public class VIPbuyButton : MonoBehaviour
 			weaponMask.SetActive(false);
 		}
 	}
+	public void OnBuy(int vip)
+	{
+		buyVIP = vip;
+		ZallalinSDK.Instance().BillItem(this, "vip" + vip);
+	}
+
+	public override void BuySucceeded()
+	{
+		if( buyVIP == 1 )
+		{
+			VIP1BuySucceed();
+		}
+		else
+		{
+			VIP2BuySucceed();
+		}
+	}
+
 	/// <summary>
 	/// Only vips[0] is read. Its counts are added to the player's stock.
 	/// </summary>

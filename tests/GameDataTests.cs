@@ -38,8 +38,9 @@ public class GameDataTests : GameTest
         byte[] key = new Rfc2898DeriveBytes(crypto.Pass, crypto.Salt).GetBytes(32);
         using (Aes aes = Aes.Create())
         {
-            byte[] cipher = aes.CreateEncryptor(key, crypto.IV).TransformFinalBlock(Encoding.UTF8.GetBytes("{\"Car1\":{}}"), 0, 11);
-            Assert.Equal("{\"Car1\":{}}", crypto.Decrypt(cipher));
+            string text = "{\"Car1\":{\"money\":20000,\"upDateMoney\":1000,\"buycarkeykey\":\"car1\"}}";
+            byte[] plain = Encoding.UTF8.GetBytes(text);
+            Assert.Equal(text, crypto.Decrypt(aes.CreateEncryptor(key, crypto.IV).TransformFinalBlock(plain, 0, plain.Length)));
         }
         Assert.Equal("", crypto.Decrypt(new byte[] { 1, 2, 3 }));
     }

@@ -59,11 +59,15 @@ public class ShopTests : GameTest
         Assert.True(Find("CashPanel").activeSelf);
         Assert.False(Find("ItemPanel").activeSelf);
 
-        Find("VIP1").GetComponent<VIPbuyButton>().VIP1BuySucceed();
-        Assert.Equal(13, Main.Sington().GetUserData().EMP);
         Do("click TopEMP");
+        Do("click VIP1");
+        Assert.True(Logged("[billing] vip1 unpaid"));
+        Assert.Equal(3, Main.Sington().GetUserData().EMP);
+        ZallalinSDK.Instance().testPaid = true;
+        Do("click VIP1");
+        Assert.Equal(13, Main.Sington().GetUserData().EMP);
         Assert.False(Find("WeaponMask").activeSelf);
-        Find("VIP2").GetComponent<VIPbuyButton>().VIP2BuySucceed();
+        Do("click VIP2");
         Assert.True(Find("WeaponMask").activeSelf);
         Do("wait 1");
         Assert.Equal("∞", Text("OilCount"));
@@ -261,13 +265,13 @@ public class ShopTests : GameTest
         Assert.Equal(money + 25000, Money);
         Assert.False(ZallalinSDK.Instance().isAdmobInterstitialOpen);
 
-        PlayerPrefs.SetInt("Oil", 4);
+        Main.Sington().GetUserData().oil = 4;
         Do("click ItemsInfoButton");
         Do("wait 2.5");
         Assert.Equal(0, Scale("Coins"));
         Assert.Equal(1, Scale("Items"));
         Assert.Equal("4", Find("ItemsOil").GetComponent<EasyFontTextMesh>().Text);
-        Assert.Equal("0", Find("ItemsBoost").GetComponent<EasyFontTextMesh>().Text);
+        Assert.Equal("3", Find("ItemsBoost").GetComponent<EasyFontTextMesh>().Text);
         Assert.False(Shop.showItemFirst);
         Do("click HomeButton");
         Do("wait 2");

@@ -81,6 +81,7 @@ public static partial class Scenes
             VIPbuyButton vip = UIButton("VIP" + i, shop.itemPanel.transform).gameObject.AddComponent<VIPbuyButton>();
             vip.vips = new[] { new VIPData() };
             vip.weaponMask = mask;
+            vip.GetComponent<Button>().onClick.AddPersistentListener(vip, "OnBuy", i);
         }
         return root;
     }

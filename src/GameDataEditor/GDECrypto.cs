@@ -41,7 +41,7 @@ namespace GameDataEditor
 			            {
 		                    using ( CryptoStream                cryptoStream    = new CryptoStream (memoryStream, decryptor, CryptoStreamMode.Read) ) 
                             {
-	                            int                         decryptedByteCount = cryptoStream.Read(plainTextBytes, 0, plainTextBytes.Length);
+	                            int                         decryptedByteCount = cryptoStream.ReadAtLeast(plainTextBytes, plainTextBytes.Length, false);
 			                    plainText = Encoding.UTF8.GetString (plainTextBytes, 0, decryptedByteCount);
 		                    }
 	                    }

@@ -9,16 +9,9 @@ public class NpcCarAI : MonoBehaviour {
 	public CurvySpline trafficWay;
 	public Transform nowTarget;
 	public float speed = 10;
-	float nowSpeed;
-
-	void Start()
-	{
-		Init();
-	}
 
 	public void Init()
 	{
-		nowSpeed = speed;
 	}
 
 	public void ResetCar()
@@ -35,7 +28,7 @@ public class NpcCarAI : MonoBehaviour {
 	{
 		if (!nowTarget) return;
 		Vector3 way = nowTarget.position - transform.position;
-		float step = nowSpeed * Time.deltaTime;
+		float step = speed * Time.deltaTime;
 		if (way.magnitude > step)
 		{
 			transform.forward = way.normalized;

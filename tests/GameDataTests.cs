@@ -16,18 +16,18 @@ public class GameDataTests : GameTest
         Assert.False(main.GetCarData("Car3").isunlcok);
         int money = main.GetUserData().money;
 
-        main.GetCarData("Car3").isunlcok = true;
+        main.GetNowLevelData(2).isunlcok = true;
         main.SpendCash(500);
         Restart();
 
         main = Main.Sington();
-        Assert.True(main.GetCarData("Car3").isunlcok);
+        Assert.True(main.GetNowLevelData(2).isunlcok);
         Assert.Equal(money - 500, main.GetUserData().money);
 
-        main.GetCarData("Car3").ResetAll();
+        main.GetNowLevelData(2).ResetAll();
         main.GetUserData().ResetAll();
         Restart();
-        Assert.False(Main.Sington().GetCarData("Car3").isunlcok);
+        Assert.False(Main.Sington().GetNowLevelData(2).isunlcok);
         Assert.Equal(money, Main.Sington().GetUserData().money);
     }
 

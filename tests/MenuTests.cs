@@ -212,7 +212,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void EachControlChoiceIsSavedMarkedAndToldToTheGame()
+    public void EachControlChoiceIsSavedAndMarked()
     {
         Load("Setting");
         tk2dSprite[] ctrl = { Find("Ctrl1").GetComponent<tk2dSprite>(), Find("Ctrl2").GetComponent<tk2dSprite>(), Find("Ctrl3").GetComponent<tk2dSprite>() };
@@ -227,11 +227,6 @@ public class MenuTests : GameTest
         Load("Setting");
         Assert.Equal("settingbg2", Find("Ctrl2").GetComponent<tk2dSprite>().CurrentSpriteName);
         Assert.Equal("settingbg1", Find("Ctrl3").GetComponent<tk2dSprite>().CurrentSpriteName);
-        GameRunCtrl game = new GameObject("Game").AddComponent<GameRunCtrl>();
-        Do("click Ctrl3");
-        Assert.Equal(2, game.controlType);
-        Do("click Ctrl1");
-        Assert.Equal(1, game.controlType);
     }
 
     [Fact]

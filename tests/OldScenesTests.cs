@@ -103,8 +103,7 @@ public class OldScenesTests : GameTest
         Do("click RightButton");
         Material car2 = Find("Car2Model").GetComponent<Renderer>().material;
         Assert.Equal(new Color(0, 0, 0, 1), car2.GetColor("_Color"));
-        ZallalinSDK.Instance().testPaid = true;
-        ZallalinSDK.Instance().BillItem(Find("CarSelect").GetComponent<CarSelect>(), "car2");
+        Find("CarSelect").GetComponent<CarSelect>().BuySucceeded();
         Assert.Equal(new Color(1, 1, 1, 1), car2.GetColor("_Color"));
         Assert.Equal(new Color(0, 0, 0, 1), Find("Car1Model").GetComponent<Renderer>().material.GetColor("_Color"));
         Assert.True(Logged("[sound] CarMoto"));
@@ -127,7 +126,7 @@ public class OldScenesTests : GameTest
         PlayerPrefs.SetInt("Level1Star1", 1);
         PlayerPrefs.SetInt("Level2", 1);
         Load("LevelSelect");
-        Assert.Equal("01", Find("Level1ButtonText").GetComponent<tk2dTextMesh>().committedText);
+        Assert.Equal("01", Find("Level1ButtonText").GetComponent<tk2dTextMesh>().text);
         Assert.Equal(Color.white, Find("Level1ButtonStar1").GetComponent<tk2dSprite>().color);
         Assert.Equal(new Color(0.5f, 0.5f, 0.5f, 1), Find("Level1ButtonStar2").GetComponent<tk2dSprite>().color);
         Assert.Equal(Vector3.zero, Find("Level2ButtonLock").transform.localScale);
@@ -139,7 +138,7 @@ public class OldScenesTests : GameTest
         Do("wait 0.6");
         Assert.Equal(Vector3.one, Find("TargetPaper").transform.localScale);
         Assert.Equal(mission.missionList[0].photoname, Find("TargetPhoto").GetComponent<tk2dSprite>().CurrentSpriteName);
-        Assert.Equal("" + mission.money, Find("TargetMoney").GetComponent<tk2dTextMesh>().committedText);
+        Assert.Equal("" + mission.money, Find("TargetMoney").GetComponent<tk2dTextMesh>().text);
         Assert.Equal(Vector3.one, Find("Level2ButtonOpen").transform.localScale);
         Assert.Equal(Vector3.zero, Find("Level2ButtonNoOpen").transform.localScale);
 

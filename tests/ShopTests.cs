@@ -209,7 +209,7 @@ public class ShopTests : GameTest
         ZallalinSDK.Instance().videoReady = false;
         Do("wait 0.1");
         button.OnClickWatchVideo();
-        ZallalinSDK.Instance().WatchRewardUnityVideoAd(button);
+        button.OnUnityVideoAdCompleted();
         Assert.Equal("ready not-ready done ", calls);
     }
 
@@ -220,8 +220,8 @@ public class ShopTests : GameTest
         Do("wait 0.1");
         Assert.Equal(0, Scale("SpecialOffer"));
         Assert.InRange(double.Parse(PlayerPrefs.GetString("lastRemainTime")), Now(3590), Now(3610));
-        GameObject item = Find("OfferLoader").transform.GetChild(0).gameObject;
-        Assert.Equal(1, Find("OfferLoader").transform.childCount);
+        GameObject item = Assert.Single(Engine.Objects(), go => go.name == "SpecialOfferItem(Clone)");
+        Assert.Equal(Find("OfferLoader").transform, item.transform.parent);
         Assert.Equal(new Vector2(400, 300), item.GetComponent<RectTransform>().sizeDelta);
         Assert.Equal(0, Find("OfferLoader").GetComponent<Image>().color.a);
 
@@ -253,7 +253,7 @@ public class ShopTests : GameTest
         Do("wait 1");
         Assert.Equal(1, Scale("Coins"));
         Assert.Equal(0, Scale("Items"));
-        Assert.Equal("$0.99", Find("CoinPack1Price").GetComponent<tk2dTextMesh>().committedText);
+        Assert.Equal("$0.99", Find("CoinPack1Price").GetComponent<tk2dTextMesh>().text);
         int money = Money;
         Do("click CoinPack1Buy");
         Assert.Equal(money, Money);

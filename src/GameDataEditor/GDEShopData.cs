@@ -97,43 +97,5 @@ namespace GameDataEditor
 			_paykey = GDEDataManager.GetString( _key + "_" + paykeyKey, _paykey );
 		}
 
-		public void Reset_money()
-		{
-			GDEDataManager.ResetToDefault( _key, moneyKey );
-			Dictionary< string, object > dict;
-
-			GDEDataManager.Get( _key, out dict );
-			dict.TryGetInt( moneyKey, out _money );
-		}
-
-		public void Reset_usd()
-		{
-			GDEDataManager.ResetToDefault( _key, usdKey );
-			Dictionary< string, object > dict;
-
-			GDEDataManager.Get( _key, out dict );
-			dict.TryGetString( usdKey, out _usd );
-		}
-
-		public void Reset_paykey()
-		{
-			GDEDataManager.ResetToDefault( _key, paykeyKey );
-			Dictionary< string, object > dict;
-
-			GDEDataManager.Get( _key, out dict );
-			dict.TryGetString( paykeyKey, out _paykey );
-		}
-
-		public void ResetAll()
-		{
-			GDEDataManager.ResetToDefault( _key, moneyKey );
-			GDEDataManager.ResetToDefault( _key, usdKey );
-			GDEDataManager.ResetToDefault( _key, paykeyKey );
-			Dictionary< string, object > dict;
-
-			GDEDataManager.Get( _key, out dict );
-			LoadFromDict( _key, dict );
-		}
-
 	}
 }

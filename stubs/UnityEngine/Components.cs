@@ -147,11 +147,8 @@ namespace UnityEngine
 
     public class Animator : Behaviour
     {
-        public string lastTrigger;
-
         public void SetTrigger(string name)
         {
-            lastTrigger = name;
         }
     }
 

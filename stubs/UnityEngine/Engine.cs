@@ -40,11 +40,6 @@ namespace UnityEngine
             tickers.Add(tick);
         }
 
-        public static void ClearTickers()
-        {
-            tickers.Clear();
-        }
-
         public static void RegisterScene(string name, Action build)
         {
             scenes[name] = build;

@@ -67,7 +67,7 @@ namespace UnityEngine
         public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
         public static Vector3 operator *(float d, Vector3 a) { return new Vector3(a.x * d, a.y * d, a.z * d); }
         public static Vector3 operator /(Vector3 a, float d) { return new Vector3(a.x / d, a.y / d, a.z / d); }
-        public static bool operator ==(Vector3 a, Vector3 b) { return (a - b).sqrMagnitude < 9.99999944E-11f; }
+        public static bool operator ==(Vector3 a, Vector3 b) { return (a - b).sqrMagnitude < 1e-10f; }
         public static bool operator !=(Vector3 a, Vector3 b) { return !(a == b); }
 
         public override bool Equals(object o) { return o is Vector3 v && x == v.x && y == v.y && z == v.z; }
@@ -240,7 +240,7 @@ namespace UnityEngine
         public static bool operator ==(Color p, Color q)
         {
             float dr = p.r - q.r, dg = p.g - q.g, db = p.b - q.b, da = p.a - q.a;
-            return dr * dr + dg * dg + db * db + da * da < 9.99999944E-11f;
+            return dr * dr + dg * dg + db * db + da * da < 1e-10f;
         }
 
         public static bool operator !=(Color p, Color q) { return !(p == q); }
@@ -320,12 +320,12 @@ namespace UnityEngine
     {
         public int value;
 
-        private static readonly string[] names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "",
-            "Criminal", "NPC", "EyeCamLayer", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "" };
+        // The layers the game's files name; a new object's layer 0 is "Default".
+        private static readonly string[] names = { "Default", "Criminal", "EyeCamLayer", "NPC" };
 
         public static string LayerToName(int layer)
         {
-            return layer >= 0 && layer < 32 ? names[layer] : "";
+            return layer >= 0 && layer < names.Length ? names[layer] : "";
         }
 
         public static int NameToLayer(string layerName)
@@ -353,14 +353,8 @@ namespace UnityEngine
 
     public enum RuntimePlatform
     {
-        OSXEditor = 0,
-        OSXPlayer = 1,
-        WindowsPlayer = 2,
-        WindowsEditor = 7,
-        IPhonePlayer = 8,
-        Android = 11,
-        LinuxPlayer = 13,
-        LinuxEditor = 16
+        WindowsEditor,
+        LinuxPlayer
     }
 
     public static class Screen

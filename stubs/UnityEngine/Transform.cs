@@ -97,11 +97,6 @@ namespace UnityEngine
             return Div(Quaternion.Inverse(rotation) * (p - position), lossyScale);
         }
 
-        public Vector3 TransformDirection(Vector3 d)
-        {
-            return rotation * d;
-        }
-
         public Transform parent
         {
             get { return parentT; }
@@ -133,16 +128,6 @@ namespace UnityEngine
         public Transform root
         {
             get { return parentT == null ? this : parentT.root; }
-        }
-
-        public int childCount
-        {
-            get { return children.Count; }
-        }
-
-        public Transform GetChild(int index)
-        {
-            return children[index];
         }
 
         public Transform Find(string path)

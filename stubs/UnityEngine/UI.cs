@@ -35,7 +35,6 @@ namespace UnityEngine.UI
         }
 
         public ButtonClickedEvent onClick = new ButtonClickedEvent();
-        public bool interactable = true;
     }
 
     public class Toggle : MonoBehaviour
@@ -79,20 +78,5 @@ namespace UnityEngine
     public class RectOffset
     {
         public int left;
-        public int right;
-        public int top;
-        public int bottom;
-
-        public RectOffset()
-        {
-        }
-
-        public RectOffset(int left, int right, int top, int bottom)
-        {
-            this.left = left;
-            this.right = right;
-            this.top = top;
-            this.bottom = bottom;
-        }
     }
 }

@@ -22,11 +22,9 @@ public class tk2dTiledSprite : MonoBehaviour
 public class tk2dTextMesh : MonoBehaviour
 {
     public string text { get; set; } = "";
-    public string committedText { get; private set; } = "";
 
     public void Commit()
     {
-        committedText = text;
     }
 }
 

@@ -38,6 +38,7 @@ public class GarageTests : GameTest
         Assert.Equal(0.5f, Look(2).GetFloat("_white"));
         Assert.Equal("3000", Text("CarPrice"));
         Assert.Equal("$1.99", Text("CarUsd"));
+        Garage().cars[5].isunlcok = true;
         ShowCar(5);
         Assert.False(Active("RightButton"));
         Assert.True(Active("LeftButton"));
@@ -59,6 +60,19 @@ public class GarageTests : GameTest
         Do("wait 1");
         Assert.Equal(Find("CarPos2").transform.position, Find("Bus4(Clone)").transform.position);
         Assert.Equal(Find("CarPos0").transform.position, Find("Bus6(Clone)").transform.position);
+    }
+
+    [Fact]
+    public void HiddenButtonsAtTheLastLockedCarPressNothing()
+    {
+        Load("Garage");
+        ShowCar(5);
+        string prefs = PlayerPrefs.Dump();
+        Do("click RightButton");
+        Do("click PlayButton");
+        Assert.Equal(5, Garage().nowCar);
+        Assert.Equal(prefs, PlayerPrefs.Dump());
+        Assert.False(WidgetManager.Instance.GetWidget(WidgetName.LevelSelectPanel));
     }
 
     [Fact]
@@ -117,6 +131,7 @@ public class GarageTests : GameTest
         Assert.Equal(0f, Scale("UpgradeBanner2"));
         Assert.False(Active("CarInfoButton"));
 
+        Garage().cars[5].isunlcok = true;
         ShowCar(5);
         Assert.Equal(1f, Scale("UpgradeButtonMask"));
         Do("click UpgradeButton");

@@ -235,6 +235,16 @@ public class MenuTests : GameTest
     }
 
     [Fact]
+    public void AnEmptyPrefsFileStartsTheSettingSceneWithTheDefaultScheme()
+    {
+        System.IO.File.WriteAllText(PlayerPrefs.file, " ");
+        Restart();
+        Load("Setting");
+        Assert.Equal("settingbg2", Find("Ctrl3").GetComponent<tk2dSprite>().CurrentSpriteName);
+        Assert.Equal(2, PlayerPrefs.GetInt("Ctrl"));
+    }
+
+    [Fact]
     public void SoundPanelSavesVolumesSetsFlagsAndSwitchesItsSources()
     {
         PanelBackSpy spy = new GameObject("Spy").AddComponent<PanelBackSpy>();

@@ -262,6 +262,7 @@ public class ShopTests : GameTest
         Assert.False(ZallalinSDK.Instance().isAdmobInterstitialOpen);
 
         PlayerPrefs.SetInt("Oil", 4);
+        Do("click ItemsTab");
         Do("click ItemsInfoButton");
         Do("wait 2.5");
         Assert.Equal(0, Scale("Coins"));

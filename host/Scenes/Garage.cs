@@ -12,6 +12,7 @@ public static partial class Scenes
             Transform canvas = Obj("GarageCanvas").transform;
             canvas.gameObject.AddComponent<WidgetManager>();
             GarageMain g = Add<GarageMain>("Garage", canvas);
+            g.gameObject.AddComponent<GarageW>();
             Transform t = g.transform;
             g.busSpace = Obj("BusSpace", t).transform;
             g.carPositions = new Transform[6];
@@ -43,7 +44,7 @@ public static partial class Scenes
             UIButton("AdUpgradeButton", NamedTween("UpgradeBanner2", banner, true).transform, g, "OnFullUpdate");
             g.LeftButton = UIButton("LeftButton", t);
             g.RightButton = UIButton("RightButton", t);
-            UIButton("PlayButton", t, g, "Play");
+            UIButton("PlayButton", banner, g, "Play");
 
             TopBarW top = Add<TopBarW>("TopBar", canvas);
             top.dailyButton = StateButton("TopDaily", top.transform);

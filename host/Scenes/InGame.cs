@@ -111,6 +111,8 @@ public static partial class Scenes
             ui.card.photo = Add<tk2dSprite>("CardPhoto", ui.card.transform);
             ui.card.transform.localScale = Vector3.zero;
             ui.skipButton = UIButton("SkipButton", ui.card.transform);
+            TipNode tipNode = Add<TipNode>("TipNode", ui.transform);
+            tipNode.tip = Obj("Tip", tipNode.transform);
 
             GameRunCtrl run = Add<GameRunCtrl>("GameRun");
             run.mainCamera = follow;

@@ -16,7 +16,7 @@ public static partial class Scenes
             sound.music.onValueChanged.AddPersistentListener(sound, "OnMusic");
             sound.sound = Add<Toggle>("PanelSoundToggle", root.transform);
             sound.sound.onValueChanged.AddPersistentListener(sound, "OnSound");
-            SoundOpenClose audio = Add<SoundOpenClose>("PanelAudio", root.transform);
+            SoundOpenClose audio = root.AddComponent<SoundOpenClose>();
             audio.audioSource = new List<AudioSource>();
             audio.audioSourceValue = new List<float>();
             Add<AudioSource>("PanelAudio1", audio.transform);

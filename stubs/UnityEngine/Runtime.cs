@@ -93,7 +93,7 @@ namespace UnityEngine
         public static void Load()
         {
             values = new Dictionary<string, object>();
-            if (!File.Exists(file))
+            if (!File.Exists(file) || string.IsNullOrWhiteSpace(File.ReadAllText(file)))
             {
                 return;
             }

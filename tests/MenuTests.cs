@@ -212,11 +212,14 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void EachControlChoiceIsSavedAndMarked()
+    public void FromAnEmptyPrefsFileEachControlChoiceIsSavedAndMarked()
     {
+        System.IO.File.WriteAllText(PlayerPrefs.file, " ");
+        Restart();
         Load("Setting");
         tk2dSprite[] ctrl = { Find("Ctrl1").GetComponent<tk2dSprite>(), Find("Ctrl2").GetComponent<tk2dSprite>(), Find("Ctrl3").GetComponent<tk2dSprite>() };
         Assert.Equal(new[] { "settingbg1", "settingbg1", "settingbg2" }, ctrl.Select(s => s.CurrentSpriteName));
+        Assert.Equal(2, PlayerPrefs.GetInt("Ctrl"));
         Do("click Ctrl1");
         Assert.Equal(1, PlayerPrefs.GetInt("Ctrl"));
         Assert.Equal(new[] { "settingbg2", "settingbg1", "settingbg1" }, ctrl.Select(s => s.CurrentSpriteName));
@@ -227,16 +230,6 @@ public class MenuTests : GameTest
         Load("Setting");
         Assert.Equal("settingbg2", Find("Ctrl2").GetComponent<tk2dSprite>().CurrentSpriteName);
         Assert.Equal("settingbg1", Find("Ctrl3").GetComponent<tk2dSprite>().CurrentSpriteName);
-    }
-
-    [Fact]
-    public void AnEmptyPrefsFileStartsTheSettingSceneWithTheDefaultScheme()
-    {
-        System.IO.File.WriteAllText(PlayerPrefs.file, " ");
-        Restart();
-        Load("Setting");
-        Assert.Equal("settingbg2", Find("Ctrl3").GetComponent<tk2dSprite>().CurrentSpriteName);
-        Assert.Equal(2, PlayerPrefs.GetInt("Ctrl"));
     }
 
     [Fact]

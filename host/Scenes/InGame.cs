@@ -149,12 +149,12 @@ public static partial class Scenes
         return go;
     }
 
-    /// <summary>A mission: its suspects, and the tip that points at the level's item button once the intro ends.</summary>
+    /// <summary>A mission: its suspects, its reward (as in its level record), and the tip that points at the level's item button once the intro ends.</summary>
     static GameObject Level(int n, string tipButton, params MissionData[] suspects)
     {
         MissionCtrl m = Add<MissionCtrl>("Level" + n);
         m.missionList = suspects;
-        m.money = 1000 * n;
+        m.money = 500 * (n + 1);
         m.maxCar = 4;
         m.chance = 0.3f;
         ButtonTip tip = Add<ButtonTip>("ButtonTip", m.transform);

@@ -1,4 +1,5 @@
 using UnityEngine;
+using GameDataEditor;
 /// <summary>
 /// Shows how many of each item is owned.
 /// </summary>
@@ -20,8 +21,9 @@ public class ItemsInfo : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		// Counts are read from the user data every frame, so they stay current after a purchase.
-		boost.Text = "" + Main.Sington().GetUserData().boost;
-		oil.Text = "" + Main.Sington().GetUserData().oil;
-		emp.Text = "" + Main.Sington().GetUserData().EMP;
+		GDEUserDataData userData = Main.Sington().GetUserData();
+		boost.Text = "" + userData.boost;
+		oil.Text = "" + userData.oil;
+		emp.Text = "" + userData.EMP;
 	}
 }

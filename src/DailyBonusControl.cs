@@ -135,7 +135,7 @@ public class DailyBonusControl : ZallalinComponent
                 PlayerPrefs.SetInt(DayNumber, dayNumber);
             }
 
-            else if (DateTime.Now.DayOfYear - nowDay == 1)
+            else if (DateTime.Now.AddDays(-1).DayOfYear == nowDay)
             {
                 dayNumber++;
                 PlayerPrefs.SetInt(DayNumber, dayNumber);
@@ -146,6 +146,8 @@ public class DailyBonusControl : ZallalinComponent
                 dayNumber = 0;
                 PlayerPrefs.SetInt(DayNumber, dayNumber);
             }
+            // Stamps today so reopening the panel today does not count the day again.
+            PlayerPrefs.SetInt(NowDay, DateTime.Now.DayOfYear);
         }     
     }
     
@@ -171,7 +173,7 @@ public class DailyBonusControl : ZallalinComponent
             }
             // A stored value of -1 would throw here, so CheckIsNewDay must have run first.
             dayList[dayNumber].SetTodayChoosed();
-            watchAdToGetMoreReward.transform.localScale = Vector3.one;
+            watchAdToGetMoreReward.transform.localScale = HasGot_ADsReward() ? Vector3.zero : Vector3.one;
             getRewardButton.gameObject.transform.localScale = Vector3.one;
         }
         else

@@ -37,14 +37,14 @@ public class DailyBonusExample : MonoBehaviour
             }
         }
         DateTime date = DateTime.Now;      
-        // Stores a date d days in the past, then increments d, so each call pretends one more day
+        // Stores yesterday's date with day d, then increments d, so each call pretends one more day
         // has passed.
-        date = date.AddDays(-d++);
+        date = date.AddDays(-1);
 
 
         PlayerPrefs.SetInt("HasGotReward", 0);
         PlayerPrefs.SetInt("NowDay", date.DayOfYear);
-        PlayerPrefs.SetInt("DayNumber", d);
+        PlayerPrefs.SetInt("DayNumber", d++);
         Debug.Log("OneDayLater");
     }
 }

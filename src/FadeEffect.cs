@@ -66,15 +66,11 @@ public class FadeEffect : MonoBehaviour {
         Destroy(this.gameObject);
     }
     /// <summary>
-    /// With no mobj the overlay stays black and is never destroyed, so single stays set and later
-    /// DoFade calls do nothing.
+    /// Fades back to clear with or without mobj, so the overlay is destroyed and single is freed.
     /// </summary>
     void FadeOver()
     {
-        if (mobj != null)
-        {
-            fader.DOFade(0, ftime).SetEase(Ease.Linear).SetUpdate(true).OnComplete(FadeOver2).SetDelay(keeptime);
-        }
+        fader.DOFade(0, ftime).SetEase(Ease.Linear).SetUpdate(true).OnComplete(FadeOver2).SetDelay(keeptime);
     }
     public void StartFade()
     {

@@ -65,12 +65,17 @@ public class OtherItem : OneDayItem
     }
 
     /// <summary>
-    /// The callback is ignored, so with this cell DailyBonusControl never grants the reward.
+    /// The callback, through which DailyBonusControl grants the reward, runs DelayCallback seconds
+    /// later.
     /// </summary>
     public override void ShowAnimate(Action callBack = null, float DelayCallback = 1)
     {
         base.ShowAnimate(null, 1);
         SetTodayChoosed();
+        if (callBack != null)
+        {
+            DOVirtual.DelayedCall(DelayCallback, () => callBack());
+        }
         // Plays the sound here as well as in InvokeRewardEvent, so a full claim would play it
         // twice.
         PlaySound();

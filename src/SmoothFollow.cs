@@ -355,12 +355,11 @@ public class SmoothFollow : MonoBehaviour
             if (cameraList[i].name == cdata.name)
             {
                 cameraList[i] = cdata.Copy();
-                // If the live preset has the same name, the live data becomes the list entry
-                // itself rather than a copy, so the automatic drift in UpdateCamera will change
-                // that entry too.
+                // If the live preset has the same name, the live data becomes a copy of the new
+                // entry, so the automatic drift in UpdateCamera never changes the stored preset.
                 if (nowFollowData.name == cameraList[i].name)
                 {
-                    nowFollowData = cameraList[i];
+                    nowFollowData = cameraList[i].Copy();
                 }
                 return;
             }

@@ -30,8 +30,8 @@ public class SpecialOfferTime : MonoBehaviour {
 			PlayerPrefs.SetInt ("fristStart_SpecialOffer", 1);
 			PlayerPrefs.SetInt (SpecialOfferShowFlag, 0);
 			//set time
-			PlayerPrefs.SetString (lastRemainTime, ((double)(DateTime.Now.DayOfYear * 24 * 60 * 60) + DateTime.Now.TimeOfDay.TotalSeconds + waitTime).ToString ());
-			PlayerPrefs.SetString (futureTime_30min, ((double)(DateTime.Now.DayOfYear * 24 * 60 * 60) + DateTime.Now.TimeOfDay.TotalSeconds + showTime).ToString ());
+			PlayerPrefs.SetString (lastRemainTime, ((DateTime.Now - DateTime.MinValue).TotalSeconds + waitTime).ToString ());
+			PlayerPrefs.SetString (futureTime_30min, ((DateTime.Now - DateTime.MinValue).TotalSeconds + showTime).ToString ());
 		}
 		_lastRemainTime = double.Parse(PlayerPrefs.GetString (lastRemainTime));
 	}
@@ -41,20 +41,20 @@ public class SpecialOfferTime : MonoBehaviour {
 	{
 		if (CanUpdateTime()) {
 			hideSpecialOffer ();
-			float time = (float)(_lastRemainTime -(DateTime.Now.DayOfYear * 24 * 60 * 60 + DateTime.Now.TimeOfDay.TotalSeconds));
+			float time = (float)(_lastRemainTime -(DateTime.Now - DateTime.MinValue).TotalSeconds);
 
 			if (time <= 0) {
 				PlayerPrefs.SetInt (SpecialOfferShowFlag, 1);
 				// Hiding resumes after showTime plus waitTime from now; with the defaults that is
 				// 1800+3600=5400 seconds.
-				PlayerPrefs.SetString (lastRemainTime, ((double)(DateTime.Now.DayOfYear * 24 * 60 * 60) + DateTime.Now.TimeOfDay.TotalSeconds + showTime + waitTime).ToString ());
+				PlayerPrefs.SetString (lastRemainTime, ((DateTime.Now - DateTime.MinValue).TotalSeconds + showTime + waitTime).ToString ());
 				_lastRemainTime = double.Parse(PlayerPrefs.GetString (lastRemainTime));
 
-				PlayerPrefs.SetString (futureTime_30min, ((double)(DateTime.Now.DayOfYear * 24 * 60 * 60) + DateTime.Now.TimeOfDay.TotalSeconds + showTime).ToString ());
+				PlayerPrefs.SetString (futureTime_30min, ((DateTime.Now - DateTime.MinValue).TotalSeconds + showTime).ToString ());
 			}
 		} else {
 			showSpecialOffer ();
-			float time = (float)(double.Parse (PlayerPrefs.GetString (futureTime_30min)) - (DateTime.Now.DayOfYear * 24 * 60 * 60 + DateTime.Now.TimeOfDay.TotalSeconds));
+			float time = (float)(double.Parse (PlayerPrefs.GetString (futureTime_30min)) - (DateTime.Now - DateTime.MinValue).TotalSeconds);
 			SetTime (remainTime, time);
 			SetTime (remainTime2, time);
 			if (time <= 0) {

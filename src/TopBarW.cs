@@ -75,6 +75,7 @@ public class TopBarW : Widget
         OilButton.onClick.RemoveListener(OnWeaponClick);
         boostButton.onClick.RemoveListener(OnWeaponClick);
         EMPButton.onClick.RemoveListener(OnWeaponClick);
+        DailyBonusControl.OnGetReward -= FreshRedPointSymbol;
         DestroyWidget();
     }
 

@@ -17,6 +17,6 @@ public class WheelRotationControl : MonoBehaviour {
 	}
 
 	void Update () {
-		wheelTransform.Rotate(rotationDirection*wheelCollider.rpm*speedScale,Space.Self);
+		wheelTransform.Rotate(rotationDirection*wheelCollider.rpm*speedScale*Time.deltaTime,Space.Self);
 	}
 }

@@ -203,6 +203,7 @@ public class GarageTests : GameTest
     public void TopBarTogglesPanelsOpensShopTabsAndGoesBackToCover()
     {
         Load("Garage");
+        TopBarW bar = UnityEngine.Object.FindObjectOfType<TopBarW>();
         Do("click TopDaily");
         Assert.True(Active("TopDailySelected"));
         Do("click TopSetting");
@@ -224,6 +225,9 @@ public class GarageTests : GameTest
         Do("click TopBack");
         Do("wait 4");
         Assert.Equal("Cover", Application.loadedLevelName);
+        System.Delegate handlers = (System.Delegate)typeof(DailyBonusControl).GetField("OnGetReward",
+            System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null);
+        Assert.DoesNotContain(handlers?.GetInvocationList() ?? new System.Delegate[0], h => ReferenceEquals(h.Target, bar));
     }
 
     [Fact]

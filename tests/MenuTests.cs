@@ -116,6 +116,9 @@ public class MenuTests : GameTest
     public void FadeCallsBackByNameChangesSceneAndGoesBack()
     {
         Load("Cover");
+        FadeEffect.DoFade(0.5f);
+        Do("wait 1.1");
+        Assert.False(FadeEffect.single);
         FadeEffect.DoFade(0.5f, Find("Cover"), "OnHelp");
         FadeEffect.DoFade(0.5f, Find("Cover"), "OnSetting");
         Do("wait 0.5");

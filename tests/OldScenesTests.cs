@@ -185,7 +185,7 @@ public class OldScenesTests : GameTest
         parent.Rotate(0, 0, 30);
         Engine.Step();
         Assert.Equal(Vector3.zero, button.eulerAngles);
-        Assert.Equal(6, wheel.localEulerAngles.x, 3);
+        Assert.Equal(0.1f, wheel.localEulerAngles.x, 3);
 
         unlock.shake();
         Assert.Equal(Vector3.one * 0.5f, bounce[2].localScale);

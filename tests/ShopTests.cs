@@ -14,7 +14,7 @@ public class ShopTests : GameTest
 
     static double Now(double plus)
     {
-        return DateTime.Now.DayOfYear * 24 * 60 * 60 + DateTime.Now.TimeOfDay.TotalSeconds + plus;
+        return (DateTime.Now - DateTime.MinValue).TotalSeconds + plus;
     }
 
     [Fact]
@@ -150,6 +150,45 @@ public class ShopTests : GameTest
         Assert.Equal(1, PlayerPrefs.GetInt("DayNumber"));
         Assert.Equal(1, Scale("GetRewardButton"));
         Assert.True(Find("Day1Got").activeSelf);
+        Do("click DailyCloseButton");
+        Do("click DailyOpenButton");
+        Assert.Equal(1, PlayerPrefs.GetInt("DayNumber"));
+    }
+
+    [Fact]
+    public void TheVideoBeforeTheClaimPaysItsExtraOnce()
+    {
+        OpenDaily();
+        int money = Money;
+        Do("click WatchAdButton");
+        Do("wait 1");
+        Assert.Equal(money + 100, Money);
+        Assert.Equal(0, Scale("WatchAdButton"));
+        Do("click GetRewardButton");
+        Do("wait 1");
+        Assert.Equal(money + 200, Money);
+        Assert.Equal(0, Scale("GetRewardButton"));
+    }
+
+    [Fact]
+    public void OtherItemCellGrantsTheRewardAfterItsAnimation()
+    {
+        OtherItem day = null;
+        int granted = 0;
+        Engine.Assemble(() =>
+        {
+            day = new GameObject("OtherDay").AddComponent<OtherItem>();
+            day.gameObject.AddComponent<Animator>();
+            day.rewardItemIcon = day.gameObject.AddComponent<Image>();
+            day.hasImage = day.choosedBg = day.todayImage = day.rewardItemIcon;
+            day.dayNumberText = day.gameObject.AddComponent<Text>();
+            day.todayReward = new[] { new UnityEngine.Events.UnityEvent() };
+            day.todayReward[0].AddListener(() => granted++);
+            day.watchADsReward = new UnityEngine.Events.UnityEvent[0];
+        });
+        day.ShowAnimate(() => day.InvokeRewardEvent(), 0.1f);
+        Do("wait 0.5");
+        Assert.Equal(1, granted);
     }
 
     [Fact]
